@@ -715,4 +715,699 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
   }
   
+  
+  void Usasword(){
+    
+    if(ent == 0){ 
+      enlife = 3f;  
+      encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.75f;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 0;
+    }
+      
+    envx = 0;  envy = 0; 
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(10*2);
+        anic = Mathf.FloorToInt(anit/10);
+      break;
+      case 1: 
+        if(ena[2] > 20)   anic = 2;
+        else              anic = 3;
+      break;
+      case 2:   anic = 4;  break;
+    }
+    enSR.sprite = Usasword_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      switch((int)ena[1]){
+        case 0:
+          encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.75f;
+          if(Mathf.Abs(Game_MyCtrl.myx - enx) < 32 && Mathf.Abs(Game_MyCtrl.myy - eny) < 16){
+            ena[1] = 1;  
+            ena[2] = 30;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          --ena[2];
+          if(ena[2] == 20){  
+            soundM.sePlay(27, (0.5f + 0.25f)); 
+            encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*3;
+          }else if(ena[2] == 12){ 
+            encvx = 0;
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 0;
+          }
+        break;
+        case 2:
+          --ena[2];
+          encvx = 0;
+          if(ena[2] <= 0){ 
+            ena[1] = 0;
+            ena[2] = 0;
+            eng = false;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Bunnymite(){
+    
+    if(ent == 0){ 
+      enlife = 1.5f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(10*2);
+        anic = Mathf.FloorToInt(anit/10);
+      break;
+      case 1: 
+        if(ena[2] > 10)   anic = 2;
+        else              anic = 3;
+      break;
+    }
+    enSR.sprite = Bunnymite_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      switch((int)ena[1]){
+        case 0:
+          if(Mathf.Abs(Game_MyCtrl.myx - enx) < 64){  encvx = -Mathf.Sign(Game_MyCtrl.myx - enx)*0.5f; }
+          else{                                       encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.5f; }
+          if(ena[2] <= 0){
+            ena[1] = 1;  
+            ena[2] = 20;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          if(ena[2] == 10){  
+            soundM.sePlay(9, (0.5f + 0.25f)); 
+            myOB = enpEB.EnemyBorn(-1,65,enx,eny+12,false,0,0);
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 90;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Usarky(){
+    
+    if(ent == 0){ 
+      enlife = 4f;  
+      if(enn == 13){ ena[3] = Mathf.Sign(Game_MyCtrl.myy - eny);  encvx = 0;  encvy = ena[3]; }
+      else{          ena[3] = Mathf.Sign(Game_MyCtrl.myx - enx);  encvx = ena[3];  encvy = 0; }
+      ena[1] = 0;
+      ena[2] = 0;
+    }
+      
+    envx = 0;  envy = 0; 
+    anit = (anit + 1)%(8*2);
+    anic = Mathf.FloorToInt(anit/8);
+    enSR.sprite = Usarky_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      if(enn == 13){ 
+        if(encvy == 0){ ena[3] = -ena[3]; }
+        encvx = 0;  encvy = ena[3];
+      }else{ 
+        if(encvx == 0){ ena[3] = -ena[3]; }
+        encvx = ena[3];  encvy = 0;
+      }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Rabbirill(){
+    
+    if(ent == 0){ 
+      enlife = 2.5f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(12*2);
+        anic = Mathf.FloorToInt(anit/12);
+      break;
+      case 1: 
+        if(ena[2] > 10)   anic = 2;
+        else              anic = 3;
+      break;
+    }
+    enSR.sprite = Rabbirill_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      switch((int)ena[1]){
+        case 0:
+          encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.5f;
+          if(ena[2] <= 0){
+            ena[1] = 1;  
+            ena[2] = 20;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          if(ena[2] == 10){  
+            soundM.sePlay(9, (0.5f + 0.25f)); 
+            float arc = Mathf.Min(Mathf.Max(Mathf.Round(Mathf.Abs(Game_MyCtrl.myx - enx)/27) - 1, 0), 3);
+            if(enx <= Game_MyCtrl.myx){ arc += 4; }
+            myOB = enpEB.EnemyBorn(-1,70,enx,eny+12,false,arc,0);
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 90;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Jien(){
+    
+    if(ent == 0){ 
+      enlife = 1.5f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 30;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    if(ena[1] == 0)     anic = 0;
+    else if(encvy > 0)  anic = 1;
+    else                anic = 2;
+    enSR.sprite = Jien_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      switch((int)ena[1]){
+        case 0:
+          --ena[2];
+          if(ena[2] <= 0){
+            soundM.sePlay(5, (0.5f + 0.25f)); 
+            ena[1] = 1;  
+            encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*1.5f;
+            encvy = 5;
+          }
+        break;
+        case 1:
+          if(encvy == 0){  
+            soundM.sePlay(7, (0.5f + 0.25f)); 
+            myOB = enpEB.EnemyBorn(-1,68,enx+8,eny,false,361+0,0);
+            myOB = enpEB.EnemyBorn(-1,68,enx-8,eny,false,361+180,0);
+            ena[1] = 0;
+            ena[2] = 30;
+            encvx = 0;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Pyonrow(){
+    
+    if(ent == 0){ 
+      enlife = 1.5f;  
+      if(enx <= Game_MyCtrl.myx){ encvx = 1;  encvy = 0; }
+      else                      { encvx = -1; encvy = 0; }
+      ena[1] = 0;
+      ena[2] = 0;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(8*2);
+        anic = Mathf.FloorToInt(anit/8);
+        enSR.sprite = Pyonrow_Chr[anic];
+        if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
+        else{            enSR.flipX = true;   enSR.flipY = false; } 
+      break;
+      case 1: 
+        if(ena[2] > 15)   anic = 2;
+        else              anic = 3;
+        enSR.sprite = Pyonrow_Chr[anic];
+        if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+        else{                       enSR.flipX = true;   enSR.flipY = false; } 
+      break;
+    }
+    
+    if(!endie){ 
+      switch((int)ena[1]){
+        case 0:
+          if(ena[2] > 0){ --ena[2]; }
+          encvx = Mathf.Sign(Game_MyCtrl.myx - enx);
+          if(ena[2] == 0 && Mathf.Abs(Game_MyCtrl.myx - enx) < 128 && Mathf.Abs(Game_MyCtrl.myy - eny) < 32){
+            ena[1] = 1;  
+            ena[2] = 30;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          --ena[2];
+          if(ena[2] == 15){  
+            soundM.sePlay(7, (0.5f + 0.25f)); 
+            if(enx <= Game_MyCtrl.myx){ 
+              myOB = enpEB.EnemyBorn(-1,66,enx+10,eny,false,0,0);
+            }else{ 
+              myOB = enpEB.EnemyBorn(-1,66,enx-10,eny,false,0,0); 
+            }
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 60;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Rabbipress(){
+    
+    if(ent == 0){ 
+      enlife = 3f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 0;
+      ena[3] = eny;
+    }
+      
+    envx = 0;  envy = 0; 
+    
+    switch((int)ena[1]){
+      case 0:   anic = 0;  break;
+      case 1:   anic = 1;  break;
+      case 2:   anic = 2;  break;
+      case 3:   anic = 0;  break;
+    }
+    enSR.sprite = Rabbipress_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      switch((int)ena[1]){
+        case 0:
+          encvx = 0;  encvy = 0;
+          if(Mathf.Abs(Game_MyCtrl.myx - enx) < 24 && Game_MyCtrl.myy < eny){
+            ena[1] = 1;  
+            encvy = -1;
+          }
+        break;
+        case 1:
+          if(encvy == 0){  
+            soundM.sePlay(13, (0.5f + 0.25f)); 
+            ena[1] = 2;
+            ena[2] = 60;
+          }else{
+            encvy -= 0.25f;
+            if(encvy < -13f/2){ encvy = -13f/2; }
+          }
+        break;
+        case 2:
+          --ena[2];
+          if(ena[2] == 0){ 
+            ena[1] = 3;
+            encvy = 1;
+          }
+        break;
+        case 3:
+          if(ena[3] <= eny || encvy == 0){ 
+            eny = Mathf.Min(eny, ena[3]);
+            ena[1] = 0;
+            encvy = 0;
+          }
+        break;
+      }
+      
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Totsuwall(){
+    
+    if(ent == 0){ 
+      enlife = 3f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    
+    switch((int)ena[1]){
+      case 0: 
+        anic = 0;
+        enSR.sprite = Totsuwall_Chr[anic];
+        if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+        else{                       enSR.flipX = true;   enSR.flipY = false; } 
+      break;
+      case 1: 
+        anit = (anit + 1)%(4*2);
+        anic = Mathf.FloorToInt(anit/4) + 1;
+        enSR.sprite = Totsuwall_Chr[anic];
+        if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
+        else{            enSR.flipX = true;   enSR.flipY = false; } 
+      break;
+    }
+    
+    if(!endie){ 
+      switch((int)ena[1]){
+        case 0:
+          encvx = 0;
+          if(ena[2] > 0){ --ena[2]; }
+          else if(Mathf.Abs(Game_MyCtrl.myy - eny) < 16 && Mathf.Abs(Game_MyCtrl.myx - enx) < 128){
+            soundM.sePlay(28, (0.5f + 0.25f)); 
+            ena[1] = 1;  
+            ena[2] = 90;
+            encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*3.5f;
+          }
+        break;
+        case 1:
+          --ena[2];
+          if(encvx == 0 || ena[2] <= 0){ 
+            if(encvx == 0){ soundM.sePlay(13, (0.5f + 0.25f)); }
+            ena[1] = 0;
+            ena[2] = 60;
+            encvx = 0;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Carrotman(){
+    
+    if(ent == 0){ 
+      enlife = 2f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 90;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(10*2);
+        anic = Mathf.FloorToInt(anit/10);
+      break;
+      case 1:   anic = 2;  break;
+    }
+    enSR.sprite = Carrotman_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      switch((int)ena[1]){
+        case 0:
+          encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.5f;
+          if(ena[2] <= 0){
+            ena[1] = 1;  
+            ena[2] = 30;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          if(ena[2] == 15){  
+            soundM.sePlay(8, (0.5f + 0.25f)); 
+            myOB = enpEB.EnemyBorn(-1,67,enx,eny+8,false,0,0);
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 180;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Akausan(){
+    
+    if(ent == 0){ 
+      enlife = 1.5f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    anit = (anit + 1)%(15*2);
+    if(ena[2] > 50)   anic = 2;
+    else              anic = Mathf.FloorToInt(anit/15);
+    enSR.sprite = Akausan_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      if(ena[2] == 0){  
+        soundM.sePlay(9, (0.5f + 0.25f)); 
+        myOB = enpEB.EnemyBorn(-1,73,enx,eny-8,false,1,0);
+        ena[2] = 60;
+      }
+      encvx = Mathf.Min(Mathf.Max(-1.5f, encvx+Mathf.Sign(Game_MyCtrl.myx - enx)*0.0625f), 1.5f);
+      encvy = Mathf.Sin(ent*Mathf.PI/30)*0.5f;
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void BMarimo(){
+    
+    if(ent == 0){ 
+      enlife = 2f;  
+      encvx = 0;  encvy = 0;
+    }
+      
+    envx = 0;  envy = 0; 
+    anit = (anit + 1)%(6*4);
+    anic = Mathf.FloorToInt(anit/6);
+    enSR.sprite = BMarimo_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      if(ent > 0 && encvy == 0){ 
+        soundM.sePlay(6, (0.5f + 0.25f)); 
+        encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*1.25f;
+        encvy = 4.5f;
+      }
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void BIce(){
+    
+    if(ent == 0){ 
+      enlife = 2f;  
+      encvx = 0;  encvy = 0;
+      ena[1] = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    switch((int)ena[1]){
+      case 0: 
+        anit = (anit + 1)%(10*2);
+        anic = Mathf.FloorToInt(anit/10);
+      break;
+      case 1:   anic = 2;  break;
+    }
+    enSR.sprite = BIce_Chr[anic];
+    if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
+    else{                       enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      switch((int)ena[1]){
+        case 0:
+          encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*0.5f;
+          if(ena[2] <= 0){
+            ena[1] = 1;  
+            ena[2] = 20;
+            encvx = 0;
+          }
+        break;
+        case 1:
+          if(ena[2] == 10){  
+            soundM.sePlay(31, (0.5f + 0.25f)); 
+            myOB = enpEB.EnemyBorn(-1,68,enx,eny,false,361*2+360,0);
+          }else if(ena[2] == 0){ 
+            ena[1] = 0;
+            ena[2] = 90;
+          }
+        break;
+      }
+      
+      encvy -= 0.25f;
+      if(encvy < -13f/2){ encvy = -13f/2; }
+      envx += encvx;  envy += encvy;
+      shb = new Game_SpHitBG().SpHitBG(enn,enx,eny,px,py,w,h,envx,envy,encvx,encvy);
+      enx = shb.x;  eny = shb.y;  encvx = shb.z;  encvy = shb.w;     
+    }
+  }
+  
+  
+  void Burner0(){
+    
+    if(ent == 0){ 
+      enlife = 1f;  
+      encvx = 0;  encvy = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    enSR.sprite = Burner_Chr[1];
+    if(ena[0] == 3){  enSR.flipX = true;   enSR.flipY = false; }
+    else if(ena[0] == 1){ enSR.flipX = false;  enSR.flipY = true; }
+    else{             enSR.flipX = false;  enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      if(ena[2] == 0){  
+        soundM.sePlay(8, (0.5f + 0.25f)); 
+        if(ena[0] == 0){ 
+          myOB = enpEB.EnemyBorn(-1,74,enx,eny,false,0,0);
+        }else if(ena[0] == 1){ 
+          myOB = enpEB.EnemyBorn(-1,74,enx,eny,false,1,0);
+          myOB.GetComponent<BoxCollider2D>().offset = new Vector2(0,-24);
+        }
+        ena[2] = 120;
+      }
+      if(ena[0] >= 2 && ena[2] > 60 && ena[2]%4 == 0){ 
+        if(ena[0] == 2){ myOB = enpEB.EnemyBorn(-1,68,enx+4,eny,false,0,0); }
+        else{            myOB = enpEB.EnemyBorn(-1,68,enx-4,eny,false,180,0); }
+      }
+    }
+  }
+  
+  
+  void Buttery(){
+    
+    if(ent == 0){ 
+      enlife = 1f;  
+      encvx = 0;  encvy = 0;
+      ena[2] = 60;
+    }
+      
+    envx = 0;  envy = 0; 
+    GameObject myOB;
+    
+    enSR.sprite = Burner_Chr[3];
+    if(ena[0] == 0){ enSR.flipX = false;  enSR.flipY = false; }
+    else{            enSR.flipX = true;   enSR.flipY = false; } 
+    
+    if(!endie){ 
+      --ena[2];
+      if(ena[2] == 0){  
+        soundM.sePlay(7, (0.5f + 0.25f)); 
+        if(ena[0] == 0){ 
+          myOB = enpEB.EnemyBorn(-1,72,enx+16,eny,false,0,0);
+        }else{ 
+          myOB = enpEB.EnemyBorn(-1,72,enx-16,eny,false,1,0); 
+        }
+        ena[2] = 120;
+      }
+    }
+  }
+  
 }

@@ -62,6 +62,36 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
       eny += envy;
     }
   }
+  void LiftL() {
+    float ldeg, lrad, avx, avy;
+    if (ent == 0) {
+      ena [0] = enx;
+      ena [1] = eny;
+      ena [2] = 0;
+      enSR.sprite = Lift_Chr [0];
+      enSR.flipX = false;
+      enSR.flipY = false;
+    }
+    envx = 0;
+    envy = 0;
+    if (!endie) {
+      //| 8 directions, 45 deg apart: 26:R, 27:UR, 28:U, 29:UL, 30:L, 31:DL, 32:D, 33:DR |
+      //| Goes out 160 from its start that way and back, 1 deg of phase a frame (as LiftC) |
+      ena [2]++;
+      if (ena [2] >= 360)
+        ena [2] -= 360;
+      ldeg = (enn - 26) * 45;
+      lrad = (1 - Mathf.Cos (ena [2] * Mathf.Deg2Rad)) * 80;
+      avx = ena [0] + Mathf.Cos (ldeg * Mathf.Deg2Rad) * lrad;
+      avy = ena [1] + Mathf.Sin (ldeg * Mathf.Deg2Rad) * lrad;
+      encvx = avx - enx;
+      encvy = avy - eny;
+      envx = encvx;
+      envy = encvy;
+      enx = avx;
+      eny = avy;
+    }
+  }
   void Coin() {
     ////// | 39:Coin1, 40:Coin2 |
     anit = (anit + 1) % 10;
