@@ -11,7 +11,7 @@ public static class TestHost {
 	static Dictionary<FieldInfo, object> initial;
 	public static List<string> Out = new List<string>();
 
-	public static void Start(string scene) {
+	public static void Start(string scene, System.Action setup = null) {
 		if (initial == null) {
 			Scenes.Register();
 			initial = new Dictionary<FieldInfo, object>();
@@ -23,6 +23,7 @@ public static class TestHost {
 		}
 		foreach (KeyValuePair<FieldInfo, object> p in initial) p.Key.SetValue(null, Copy(p.Value));
 		Engine.Reset();
+		if (setup != null) setup();
 		Out.Clear();
 		Engine.Output = Out.Add;
 		Engine.LoadScene(scene);
