@@ -10,11 +10,12 @@ namespace UnityEngine {
 		internal bool destroyed;
 
 		public static bool operator ==(Object a, Object b) {
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+			bool an = Dead(a), bn = Dead(b);
 			if (an || bn) return an && bn;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
+		static bool Dead(Object o) { return ReferenceEquals(o, null) || o.destroyed || (o is Component c && c.gameObject.destroyed); }
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return o is Object ob && this == ob; }
 		public override int GetHashCode() { return base.GetHashCode(); }

@@ -30,7 +30,7 @@ public class Game_WarpJudge : MonoBehaviour {
 	public static GameObject bossob;
 
 	// キャラクタごとの攻撃時間, ジャンプ力, 走る速さ (モナー, ギコ, モララー, しぃ, フサギコ)
-	private int[]			pfatst	= { 15, 18, 18, 15, 12 };
+	private int[]			pfatst	= { 15, 18, 12, 15, 12 };
 	private float[]			pfjht	= { 5.5f, 5.25f, 5.5f, 5.0f, 5.75f };
 	private float[]			pfrst	= { 2.0f, 2.0f, 1.75f, 2.0f, 2.25f };
 
