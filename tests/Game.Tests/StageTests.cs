@@ -5,9 +5,9 @@ using Xunit;
 
 public class StageTests {
 	// A small map for the rule tests, top row first: . open, # ground, H ladder, ~ ice, < > conveyors,
-	// ^ spikes, { } wind to the left / right.
+	// { } wind to the left / right.
 	static void Map(params string[] rows) {
-		const string chars = ".#.H~..<>^....{}";
+		const string chars = ".#.H~..<>.....{}";
 		Game_StageInit.fldw = rows[0].Length;
 		Game_StageInit.fldh = rows.Length;
 		Game_StageInit.fld = new int[Game_StageInit.fldw * Game_StageInit.fldh];
@@ -157,10 +157,10 @@ public class StageTests {
 	}
 
 	[Fact]
-	public void FallingOutOfTheFieldOrOntoSpikesIsAMiss() {
+	public void FallingOutOfTheFieldIsAMiss() {
 		Map("........",
 			"........",
-			"###..^^#");
+			"###....#");
 		Vector4 r = My(56, 10, 0, -6);
 		Assert.Equal(4, r.y);							// falls through the pit
 		Assert.False(Game_WarpJudge.missf);
@@ -169,12 +169,6 @@ public class StageTests {
 		Assert.Equal(180, Game_WarpJudge.missc);
 		Assert.Equal(0, Game_MyCtrl.mylife);
 		Assert.Equal(new Vector4(24, 10, 0, -6), My(24, 16, 0, -6));	// the miss jump goes through the ground
-
-		Map("........",
-			"........",
-			"###..^^#");
-		My(88, 16 + 15 + 4, 0, -6);
-		Assert.True(Game_WarpJudge.missf);
 	}
 
 	[Fact]
@@ -228,7 +222,7 @@ public class StageTests {
 			Assert.InRange(Game_StageInit.flden[0, 2], 0, 25);			// drops the exit block
 		}
 		Assert.Superset(new HashSet<int>(Enumerable.Range(0, 52)), enemies);
-		Assert.Superset(new HashSet<int>(Enumerable.Range(0, 9)), hits);
+		Assert.Superset(new HashSet<int>(Enumerable.Range(0, 8)), hits);
 		Assert.Superset(new HashSet<int>(Enumerable.Range(0, 4)), shutters);	// close behind the player
 		Assert.True(lake1 && lake2 && rain && snow && scroll);
 		Game_StageInit.Load(0, 0);

@@ -27,7 +27,7 @@ using System.Globalization;
 public class Game_StageInit {
 
 	// hit kinds (fldhit)
-	public const int HOPEN = 0, HSOLID = 1, HLADDER = 2, HICE = 3, HCONVL = 4, HCONVR = 5, HPUSHL = 6, HPUSHR = 7, HDEADLY = 8;
+	public const int HOPEN = 0, HSOLID = 1, HLADDER = 2, HICE = 3, HCONVL = 4, HCONVR = 5, HPUSHL = 6, HPUSHR = 7;
 
 	// chip number (sheet row * 32 + column) -> hit kind; chips past the end are decoration (open)
 	public static readonly int[] chiphit = {
@@ -40,7 +40,7 @@ public class Game_StageInit {
 		HSOLID,		// 6 vertical shutter
 		HCONVL,		// 7 conveyor to the left
 		HCONVR,		// 8 conveyor to the right
-		HDEADLY,	// 9 spikes
+		HOPEN,		// 9 unused
 		HSOLID,		// 10 burner's wall, flame up (burner 24 reads its own cell)
 		HSOLID,		// 11 burner's wall, flame right
 		HSOLID,		// 12 burner's wall, flame down
