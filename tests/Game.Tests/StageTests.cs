@@ -197,7 +197,7 @@ public class StageTests {
 		HashSet<int> hits = new HashSet<int>(), shutters = new HashSet<int>();
 		for (int s = 0; s <= 16; s++) {
 			int areas = 0;
-			while (Game_StageInit.AreaExists(s, areas)) areas++;
+			while (Resources.Load("Stages/stage_" + s.ToString("00") + "_" + areas) != null) areas++;
 			Assert.True(areas >= 1, "stage " + s);
 			for (int a = 0; a < areas; a++) {
 				Game_StageInit.Load(s, a);

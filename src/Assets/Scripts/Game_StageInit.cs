@@ -68,36 +68,23 @@ public class Game_StageInit {
 	public static int		brain;
 	public static int		startx, starty;
 
-	// back ground chip and tint for each E.bbg
-	private static readonly float[,] backcol = {
-		{0.5f, 0.4f, 0.4f}, {0.4f, 0.6f, 0.4f}, {0.5f, 0.7f, 0.5f}, {0.6f, 0.5f, 0.4f}, {0.5f, 0.5f, 0.5f},
-		{0.4f, 0.4f, 0.5f}, {0.6f, 0.5f, 0.5f}, {0.5f, 0.5f, 0.6f}, {0.3f, 0.2f, 0.3f}, {0.6f, 0.6f, 0.5f},
-		{0.4f, 0.6f, 0.8f}, {0.6f, 0.7f, 0.8f}, {0.1f, 0.1f, 0.2f}, {0.4f, 0.5f, 0.6f},
-	};
-
 	public void StageInit() {
 		Load(Game_WarpJudge.stage, Game_WarpJudge.area);
 
-		GameObject mo = GameObject.Find("BGParent_Main");
-		if(mo != null) {
-			BGParent b = mo.GetComponent<BGParent>();
-			b.ChangeScr(fldw, fldh);
-			for(int y = 0; y < fldh; y++) {
-				for(int x = 0; x < fldw; x++) {
-					if(fld[y * fldw + x] != 0) {
-						b.SetChip(x, y, fld[y * fldw + x], 1f, 1f, 1f);
-					}
+		BGParent b = GameObject.Find("BGParent_Main").GetComponent<BGParent>();
+		b.ChangeScr(fldw, fldh);
+		for(int y = 0; y < fldh; y++) {
+			for(int x = 0; x < fldw; x++) {
+				if(fld[y * fldw + x] != 0) {
+					b.SetChip(x, y, fld[y * fldw + x], 1f, 1f, 1f);
 				}
 			}
 		}
-		GameObject bo = GameObject.Find("BGParent_Back");
-		if(bo != null) {
-			BGParent b = bo.GetComponent<BGParent>();
-			int bh = Mathf.Max(fldh, 15) + 5;	// bigger than the screen: Game_FieldScrl shifts it by up to 13 cells
-			b.ChangeScr(40, bh);
-			b.FillChip(0, 0, 39, bh - 1, 32 + bbg, backcol[bbg, 0], backcol[bbg, 1], backcol[bbg, 2]);
-			b.PrioBG(-10);
-		}
+		b = GameObject.Find("BGParent_Back").GetComponent<BGParent>();
+		int bh = Mathf.Max(fldh, 15) + 5;	// bigger than the screen: Game_FieldScrl shifts it by up to 13 cells
+		b.ChangeScr(40, bh);
+		b.FillChip(0, 0, 39, bh - 1, 32 + bbg, 1f, 1f, 1f);		// back ground chip: 32 + bbg
+		b.PrioBG(-10);
 
 		Game_MyCtrl.myx		= startx * 16 + 8;
 		Game_MyCtrl.myy		= starty * 16 + 15;		// feet (collider bottom, myy - 15) on the cell's bottom edge
@@ -112,24 +99,13 @@ public class Game_StageInit {
 		Game_FieldScrl.scry	= 0;
 	}
 
-	public static string AreaPath(int stage, int area) {
-		return "Stages/stage_" + stage.ToString("00") + "_" + area;
-	}
-
-	public static bool AreaExists(int stage, int area) {
-		return Resources.Load(AreaPath(stage, area)) != null;
-	}
-
 	public static int HitOf(int chip) {
 		return (0 <= chip && chip < chiphit.Length) ? chiphit[chip] : HOPEN;
 	}
 
 	// Reads an area into the statics (no scene needed).
 	public static void Load(int stage, int area) {
-		string path = AreaPath(stage, area);
-		if(!AreaExists(stage, area)) {
-			throw new System.IO.FileNotFoundException("no stage data " + path);
-		}
+		string path = "Stages/stage_" + stage.ToString("00") + "_" + area;
 		CSVReader c = new CSVReader();
 		c.CSVRead(path);
 		List<string[]> rows = new List<string[]>();
