@@ -1,5 +1,4 @@
 // Editor numbers of the stage data, read as (int)E.bbg.train etc. (Unity's lower-case names kept)
-#pragma warning disable CS8981
 public class E {
 	// back ground of an area (BGParent_Back; Game_FieldScrl scrolls each kind its own way)
 	public enum bbg { donjon, forest, greenhouse, door, stone, cave, rock, machine, abyss, ruins, lake, train, space, cmachine }

@@ -126,7 +126,6 @@ public class Game_WarpJudge : MonoBehaviour {
 			}
 		} else if(gamef == 2) {
 			if(! FadeChange.isFadeOut) {
-				gamef = 3;
 				DontDestroyOnLoad(GameObject.Find("SoundManager"));
 				if(area == -3) {
 					ScrCheck();
