@@ -215,9 +215,12 @@ namespace UnityEngine {
 		public float volume = 1;
 		public bool loop;
 		public bool isPlaying;
-		public void Play() { isPlaying = true; Engine.Report(gameObject.name + ": " + (clip == null ? "-" : clip.name) + " " + volume); }
+		public void Play() { isPlaying = true; Report(clip, volume); }
 		public void Stop() { isPlaying = false; Engine.Report(gameObject.name + ": stop"); }
-		public void PlayOneShot(AudioClip c, float vol) { Engine.Report(gameObject.name + ": " + (c == null ? "-" : c.name) + " " + vol); }
+		public void PlayOneShot(AudioClip c, float vol) { Report(c, vol); }
+		void Report(AudioClip c, float vol) {
+			Engine.Report(gameObject.name + ": " + (c == null ? "-" : c.name) + " " + vol.ToString(System.Globalization.CultureInfo.InvariantCulture));
+		}
 	}
 
 	public class TextAsset : Object {
