@@ -69,10 +69,18 @@ public class EnemyTests {
 		Game_EnemyCtrl en = Born(num, cx, cy);
 		TestHost.Run("frames 1");
 		Vector3 p0 = en.GetPos();
-		TestHost.Run("frames 120");
+		float top = p0.y, shot = p0.y;
+		HashSet<Game_EnemyCtrl> seen = new HashSet<Game_EnemyCtrl>(Enemies());
+		for (int i = 0; i < 120; i++) {
+			Engine.Frame();
+			top = Mathf.Max(top, en.GetPos().y);
+			foreach (Game_EnemyCtrl e in Enemies()) if (seen.Add(e)) shot = Mathf.Max(shot, e.GetPos().y);
+		}
 		Assert.Contains(en, Enemies());
 		float moved = Mathf.Abs(en.GetPos().x - p0.x) + Mathf.Abs(en.GetPos().y - p0.y);
 		Assert.True(moved > 4, "moved " + moved);
+		Assert.True(top < p0.y + 64, "rose " + (top - p0.y));			// hops come back down
+		Assert.True(shot < p0.y + 16, "fired at " + (shot - p0.y));		// shots leave from where it stands
 		Assert.Empty(Engine.Errors);
 	}
 

@@ -960,7 +960,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             soundM.sePlay(5, (0.5f + 0.25f)); 
             ena[1] = 1;  
             encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*1.5f;
-            encvy = 5;
+            encvy = 5.125f;
           }
         break;
         case 1:
@@ -1280,7 +1280,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       if(ent > 0 && encvy == 0){ 
         soundM.sePlay(6, (0.5f + 0.25f)); 
         encvx = Mathf.Sign(Game_MyCtrl.myx - enx)*1.25f;
-        encvy = 4.5f;
+        encvy = 4.625f;
       }
       encvy -= 0.25f;
       if(encvy < -13f/2){ encvy = -13f/2; }
