@@ -199,6 +199,11 @@ public static class Scenes {
 		GameObject feet = Obj("LiftCol", 0, 0, "LiftCol");
 		feet.transform.parent = my.transform;
 		feet.transform.localPosition = new Vector3(0, -14, 0);
-		feet.AddComponent<BoxCollider2D>().size = new Vector2(12, 4);
+		// The feet box: 3 px either side of his feet (myy - 15), LiftF's fall in a frame (LiftL and LiftC move 1.4
+		// at most). On a lift (myy = its y + 18, its top 1 px above his feet) it keeps touching the lift when the
+		// lift moves before him.
+		BoxCollider2D fc = feet.AddComponent<BoxCollider2D>();
+		fc.offset = new Vector2(0, -1);
+		fc.size = new Vector2(12, 6);
 	}
 }

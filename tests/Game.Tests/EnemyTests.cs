@@ -196,4 +196,19 @@ public class EnemyTests {
 		Near(p0.x, lift.GetPos().x, 0.01f);
 		Near(p0.y, lift.GetPos().y, 0.01f);
 	}
+
+	[Fact]
+	public void LiftFFallsCarryingThePlayer() {
+		Room();
+		Game_EnemyCtrl lift = Born(38, 10, 6);
+		Game_MyCtrl.myx = lift.GetPos().x;
+		Game_MyCtrl.myy = lift.GetPos().y + 18;
+		for (int i = 0; i < 20; i++) {
+			TestHost.Run("frames 1");
+			Assert.Equal(lift.gameObject, Game_MyCtrl.mylift);	// caught at once, never dropped
+		}
+		Near(108 - 19 * 3, lift.GetPos().y);					// 3 px a frame once he is on it
+		Near(lift.GetPos().y + 18, Game_MyCtrl.myy);
+		Assert.Single(TestHost.Out, "se: 06 0.75");				// one landing
+	}
 }
