@@ -84,6 +84,8 @@ public class StageTests {
 	[InlineData(71, 40, 30, 0, -10, 200, 0)]		// Ice: 200 on a floor, 100 on the rest
 	[InlineData(71, 80, 30, 12, 0, 100, 0)]
 	[InlineData(71, 72, 30, 0, 20, 100, 0)]
+	[InlineData(50, 72, 30, 0, 20, 0, -0.125f)]		// Boss1, Boss6: the top of a rise on a ceiling
+	[InlineData(45, 40, 30, 0, -10, 0, 0)]
 	[InlineData(0, 80, 30, 12, 0, 0, 0)]			// no marker for the others
 	public void MarkersOfTheCallersThatReadThem(int enn, float x, float y, float vx, float vy, float cvx, float cvy) {
 		Map(Room);
