@@ -200,6 +200,8 @@ public class GameTests {
 		for (int i = 0; i < 10 && Engine.activeScene == "storyd_3"; i++) TestHost.Run("frames 80", "click 0 0");
 		TestHost.Run("frames 31");
 		Assert.Equal(50f, Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().GetNum());
+		for (int f = 0; f < 60 && !Enemies().Any(e => e.GetNum() == 69); f++) TestHost.Run("frames 10");
+		Assert.Contains(Enemies(), e => e.GetNum() == 69);		// it comes down from its rise to the ceiling and fires its shots
 		Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().DamageEnemy(TestHost.Get<BoxCollider2D>("My"), 100, false);
 		TestHost.Run("frames 515");
 		Assert.Equal("storyd_4", Engine.activeScene);
