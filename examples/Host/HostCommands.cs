@@ -11,41 +11,46 @@ public static class HostCommands {
 	public static void Exec(string line) {
 		string[] a = line.Trim().Split(' ', System.StringSplitOptions.RemoveEmptyEntries);
 		if (a.Length == 0) return;
-		switch (a[0]) {
-		case "frames":
-			Frames(int.Parse(a[1]));
-			break;
-		case "click":
-			Vector3 w;
-			if (a.Length == 3) {
-				w = new Vector3(float.Parse(a[1], inv), float.Parse(a[2], inv), 0);
-			} else {
-				GameObject g = GameObject.Find(a[1]);
-				if (g == null) { Engine.Report("no object " + a[1]); return; }
-				Collider2D c = g.GetComponent<Collider2D>();
-				w = c != null ? c.bounds.center : g.transform.position;
+		try {
+			switch (a[0]) {
+			case "frames":
+				Frames(int.Parse(a[1]));
+				break;
+			case "click":
+				Vector3 w;
+				if (a.Length == 3) {
+					w = new Vector3(float.Parse(a[1], inv), float.Parse(a[2], inv), 0);
+				} else {
+					GameObject g = GameObject.Find(a[1]);
+					if (g == null) { Engine.Report("no object " + a[1]); return; }
+					Collider2D c = g.GetComponent<Collider2D>();
+					w = c != null ? c.bounds.center : g.transform.position;
+				}
+				Input.SetMouse(true, Camera.main.WorldToScreenPoint(w));
+				Engine.Frame();
+				Input.SetMouse(false, Input.mousePosition);
+				break;
+			case "hold":
+				List<string> buttons = new List<string>();
+				Dictionary<string, float> axes = new Dictionary<string, float>();
+				foreach (string i in a[1].Split(',')) {
+					string[] kv = i.Split('=');
+					if (kv.Length == 2) axes[kv[0]] = float.Parse(kv[1], inv); else buttons.Add(i);
+				}
+				int n = a.Length > 2 ? int.Parse(a[2]) : 1;
+				Input.SetButtons(buttons, axes);
+				Frames(n);
+				Input.SetButtons(new string[0], new Dictionary<string, float>());
+				break;
+			case "show":
+				Show();
+				break;
+			default:
+				Engine.Report("unknown command: " + a[0]);
+				break;
 			}
-			Input.SetMouse(true, Camera.main.WorldToScreenPoint(w));
-			Engine.Frame();
-			Input.SetMouse(false, Input.mousePosition);
-			break;
-		case "hold":
-			List<string> buttons = new List<string>();
-			Dictionary<string, float> axes = new Dictionary<string, float>();
-			foreach (string i in a[1].Split(',')) {
-				string[] kv = i.Split('=');
-				if (kv.Length == 2) axes[kv[0]] = float.Parse(kv[1], inv); else buttons.Add(i);
-			}
-			Input.SetButtons(buttons, axes);
-			Frames(a.Length > 2 ? int.Parse(a[2]) : 1);
-			Input.SetButtons(new string[0], new Dictionary<string, float>());
-			break;
-		case "show":
-			Show();
-			break;
-		default:
-			Engine.Report("unknown command: " + a[0]);
-			break;
+		} catch (System.Exception e) when (e is System.IndexOutOfRangeException || e is System.FormatException || e is System.OverflowException) {
+			Engine.Report("bad command: " + line);
 		}
 	}
 
