@@ -34,7 +34,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
     enSR.sprite = Boss5_Chr[anic];
     if(!endie){
-      GameObject oj;
       switch((int)ena[1]){
         case 0: //移動
           ena[2]--;
@@ -68,7 +67,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           ena[2]--;
           if(ena[2] == 1){
             soundM.sePlay(29, 0.75f);
-            oj = enpEB.EnemyBorn(-1, 76, (Game_StageInit.fldsh[0, 0]*2+Random.Range(0, 43)+4)*8f, (Game_StageInit.fldsh[0, 1]*2+19)*8f);
+            enpEB.EnemyBorn(-1, 76, (Game_StageInit.fldsh[0, 0]*2+Random.Range(0, 43)+4)*8f, (Game_StageInit.fldsh[0, 1]*2+19)*8f);
           }
           if(ena[2] == 0){
             ena[1] = 0;
@@ -80,7 +79,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           ena[2]--;
           if(ena[2] == 1){
             soundM.sePlay(8, 0.75f);
-            oj = enpEB.EnemyBorn(-1, 2, enx, eny);
+            enpEB.EnemyBorn(-1, 2, enx, eny);
           }
           if(ena[2] == 0){
             ena[1] = 0;
@@ -94,10 +93,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             soundM.sePlay(7, 0.75f);
             r = Mathf.Atan2(Game_MyCtrl.myy-eny, Game_MyCtrl.myx-enx)*180/Mathf.PI;
             r = (Mathf.RoundToInt(r+360))%360;
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+315)%360);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+345)%360);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+15)%360);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+45)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+315)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+345)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+15)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (r+45)%360);
           }
           if(ena[2] == 0){
             ena[1] = 0;
@@ -109,7 +108,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           ena[2]--;
           if(ena[2] == 16 || ena[2] == 11 || ena[2] == 6 || ena[2] == 1){
             soundM.sePlay(7, 0.75f);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, 360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, 360);
           }
           if(ena[2] == 0){
             ena[1] = 0;
@@ -121,7 +120,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           ena[2]--;
           if(ena[2] == 1){
             soundM.sePlay(8, 0.75f);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, 721);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, 721);
           }
           if(ena[2] == 0){
             ena[1] = 0;
@@ -179,7 +178,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     envx = 0f;
     envy = 0f;
     //生きている時の処理
-    GameObject oj;
     if(!endie){
       r = (int)ena[1];
       switch(r){
@@ -442,17 +440,17 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             }
             if(enx <= Game_MyCtrl.myx){
               enx += 16f;
-              oj = enpEB.EnemyBorn(-1, 75, enx+4, eny-18, false, (enn-50)*361);
-              oj = enpEB.EnemyBorn(-1, 75, enx+12, eny-6, false, (enn-50)*361);
-              oj = enpEB.EnemyBorn(-1, 75, enx+12, eny+6, false, (enn-50)*361);
-              oj = enpEB.EnemyBorn(-1, 75, enx+4, eny+18, false, (enn-50)*361);
+              enpEB.EnemyBorn(-1, 75, enx+4, eny-18, false, (enn-50)*361);
+              enpEB.EnemyBorn(-1, 75, enx+12, eny-6, false, (enn-50)*361);
+              enpEB.EnemyBorn(-1, 75, enx+12, eny+6, false, (enn-50)*361);
+              enpEB.EnemyBorn(-1, 75, enx+4, eny+18, false, (enn-50)*361);
             }
             else{
               enx -= 16f;
-              oj = enpEB.EnemyBorn(-1, 75, enx-4, eny-18, false, (enn-50)*361+180);
-              oj = enpEB.EnemyBorn(-1, 75, enx-12, eny-6, false, (enn-50)*361+180);
-              oj = enpEB.EnemyBorn(-1, 75, enx-12, eny+6, false, (enn-50)*361+180);
-              oj = enpEB.EnemyBorn(-1, 75, enx-4, eny+18, false, (enn-50)*361+180);
+              enpEB.EnemyBorn(-1, 75, enx-4, eny-18, false, (enn-50)*361+180);
+              enpEB.EnemyBorn(-1, 75, enx-12, eny-6, false, (enn-50)*361+180);
+              enpEB.EnemyBorn(-1, 75, enx-12, eny+6, false, (enn-50)*361+180);
+              enpEB.EnemyBorn(-1, 75, enx-4, eny+18, false, (enn-50)*361+180);
             }
           }
           else if(ena[2] == 0){
@@ -474,9 +472,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
             soundM.sePlay(7, 0.75f);
             th = Mathf.Atan2(Game_MyCtrl.myy-eny, Game_MyCtrl.myx-enx)*180/Mathf.PI;
             th = (Mathf.RoundToInt(th+360))%360;
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (th+330)%360);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, th);
-            oj = enpEB.EnemyBorn(-1, 75, enx, eny, false, (th+30)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (th+330)%360);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, th);
+            enpEB.EnemyBorn(-1, 75, enx, eny, false, (th+30)%360);
           }
           break;
         case 3: //移動
@@ -502,8 +500,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           else if(ena[2] == 21){
             if(encvy == 0){
               soundM.sePlay(13, 0.75f);
-              oj = enpEB.EnemyBorn(-1, 69, enx, eny-16f);
-              oj = enpEB.EnemyBorn(-1, 69, enx, eny-16f, false, 1);
+              enpEB.EnemyBorn(-1, 69, enx, eny-16f);
+              enpEB.EnemyBorn(-1, 69, enx, eny-16f, false, 1);
               ena[2]--;
               encvx = 0f;
               encvy = 0f;
@@ -532,10 +530,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           if(ena[2] == 24 || ena[2] == 22 || ena[2] == 20 || ena[2] == 18 || ena[2] == 16 || ena[2] == 14 || ena[2] == 12 || ena[2] == 10){
             soundM.sePlay(8, 0.75f);
             if(enx <= Game_MyCtrl.myx){
-              oj = enpEB.EnemyBorn(-1, 75, enx+12, eny, false, 361);
+              enpEB.EnemyBorn(-1, 75, enx+12, eny, false, 361);
             }
             else{
-              oj = enpEB.EnemyBorn(-1, 75, enx-12, eny, false, 541);
+              enpEB.EnemyBorn(-1, 75, enx-12, eny, false, 541);
             }
           }
           else if(ena[2] == 0){
@@ -623,7 +621,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       else if(ena[2] >= 180f){
         enSR.color = new Color(1f, 1f, 1f, Mathf.Min(1f, (ena[2]-180f)/255f));
         if((int)ena[2]%4 == 0){
-          oj = enpEB.EnemyBorn(-1, 79, enx+px+Random.Range(-12, 13), eny+py+Random.Range(-17, 18));
+          enpEB.EnemyBorn(-1, 79, enx+px+Random.Range(-12, 13), eny+py+Random.Range(-17, 18));
         }
       }
       envx += encvx;
@@ -925,14 +923,13 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           endie = true;
           Game_MyCtrl.myatcn--;
         }
-        GameObject oj = enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 0, 1);
+        enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 0, 1);
         DestroyEnemy();
       }
     }
   }
   //近接用キック(8)
   void SKick(){
-    float[] ce = new float[2];
     if(ent == 0){ //初期設定
       encvx = 0f;
       encvy = 0f;

@@ -97,7 +97,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 							}else if(enn == 44){						/* キー */
 								if(ena[1] == 0f){
 									soundM.sePlay(13, 0.75f);
-									GameObject	NewObj = enpEB.EnemyBorn(-1, 79, enx + px, eny + py, false, 7f, 0f, null);
+									enpEB.EnemyBorn(-1, 79, enx + px, eny + py, false, 7f, 0f, null);
 									Game_WarpJudge.sclbtnsf = true;
 									ena[1] = 1f;
 								}
@@ -141,8 +141,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 											eng = false;				/* 以降敵殺し可能 */
 
 											/* リーフ 1連100万乱舞 */
-											GameObject	NewObj = enpEB.EnemyBorn(-1, 77, Game_MyCtrl.myx, Game_MyCtrl.myy, false, 0f, 0f, null);
-											NewObj = enpEB.EnemyBorn(-1, 77, Game_MyCtrl.myx, Game_MyCtrl.myy, false, 1f, 0f, null);
+											enpEB.EnemyBorn(-1, 77, Game_MyCtrl.myx, Game_MyCtrl.myy, false, 0f, 0f, null);
+											enpEB.EnemyBorn(-1, 77, Game_MyCtrl.myx, Game_MyCtrl.myy, false, 1f, 0f, null);
 											Game_MyCtrl.mylife = 0;
 											bgWJ.DrawGuage(0);
 											Game_MyCtrl.myatn = 0;
@@ -407,7 +407,6 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 	public void DamageEnemy(Collider2D col, float minusl, bool spcf){
 
 		int			ii;
-		GameObject	NewObj;
 
 		enlife -= minusl;
 		if(enlife > 0f){
@@ -453,10 +452,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 
 			/* 火花出現 */
 			if (enn == 49){		/* フレイムヘッド */
-				NewObj = enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py - 64), false, 3f, 0f, null);
+				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py - 64), false, 3f, 0f, null);
 			}else{
 				ii = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0);
-				NewObj = enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
+				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
 			}
 
 		/* 被攻撃により死亡 */
@@ -465,9 +464,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 				if(enn != 50 && enn != 51){
 					soundM.sePlay(20, 0.75f);
 					if(enn == 49){		/* フレイムヘッド */
-						NewObj = enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py - 64), false, 7f, 0f, null);
+						enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py - 64), false, 7f, 0f, null);
 					}else if(enn != 50 && enn != 51){
-						NewObj = enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, 7f, 0f, null);
+						enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, 7f, 0f, null);
 					}
 				}
 				bgWJ.DrawGuage(2);
@@ -498,10 +497,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 			}else{
 				if(Game_WarpJudge.sclarea[Game_WarpJudge.stage] == Game_WarpJudge.area && enid == 0 && spcf == false){
 					soundM.sePlay(13, 0.75f);
-					NewObj = enpEB.EnemyBorn(-1, 78, (enx + px), (eny + py - h/2 + 16), false, 0f, 0, null);
+					enpEB.EnemyBorn(-1, 78, (enx + px), (eny + py - h/2 + 16), false, 0f, 0, null);
 				}
 				ii = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0);
-				NewObj = enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
+				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
 				if(Game_MyCtrl.mypow < 10){
 					if(endie == false){
 						if(Game_MyCtrl.mymuts > 0){

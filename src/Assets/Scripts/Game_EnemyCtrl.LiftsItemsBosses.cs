@@ -130,7 +130,6 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
   }
   void Boss1() {
     int rdm = 0;
-    GameObject inst;
     if (ent == 0) {
       if (Game_WarpJudge.stage == 16) {
         enlife = 40;
@@ -225,9 +224,9 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
             rdm = 0;
           }
           if (enx <= Game_MyCtrl.myx) {
-            inst = enpEB.EnemyBorn (-1, 66 + rdm, enx + 10, eny - 4, false, 0, 0);
+            enpEB.EnemyBorn (-1, 66 + rdm, enx + 10, eny - 4, false, 0, 0);
           } else {
-            inst = enpEB.EnemyBorn (-1, 66 + rdm, enx - 10, eny - 4, false, 1, 0);
+            enpEB.EnemyBorn (-1, 66 + rdm, enx - 10, eny - 4, false, 1, 0);
           }
         } else if (ena [2] == 0) {
           if (Random.value < 0.2f) {
@@ -265,8 +264,8 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
           }
         } else if (encvy == 0) {
           soundM.sePlay(13, 0.75f);
-          inst = enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 0, 0);
-          inst = enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 1, 0);
+          enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 0, 0);
+          enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 1, 0);
           ena [1] = 0;
           ena [2] = 99;
           encvx = 0;
@@ -295,7 +294,6 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
     }
   }
   void Boss2() {
-    GameObject inst;
     if (ent == 0) {
       if (Game_WarpJudge.stage == 16) {
         enlife = 40;
@@ -446,9 +444,9 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         if (ena [2] % 27 == 9) {
           soundM.sePlay(07, 0.75f);
           if (enx <= Game_MyCtrl.myx) {
-            inst = enpEB.EnemyBorn (-1, 52, enx + 12, eny - 3, false, 0, 0);
+            enpEB.EnemyBorn (-1, 52, enx + 12, eny - 3, false, 0, 0);
           } else {
-            inst = enpEB.EnemyBorn (-1, 52, enx - 12, eny - 3, false, 1, 0);
+            enpEB.EnemyBorn (-1, 52, enx - 12, eny - 3, false, 1, 0);
           }
         } else if (ena [2] == 0) {
           ena [1] = 0;
@@ -462,9 +460,9 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         if (ena [2] == 15) {
           soundM.sePlay(08, 0.75f);
           if (enx <= Game_MyCtrl.myx) {
-            inst = enpEB.EnemyBorn (-1, 55, enx + 18, eny - 3, false, 0, 0);
+            enpEB.EnemyBorn (-1, 55, enx + 18, eny - 3, false, 0, 0);
           } else {
-            inst = enpEB.EnemyBorn (-1, 55, enx - 18, eny - 3, false, 1, 0);
+            enpEB.EnemyBorn (-1, 55, enx - 18, eny - 3, false, 1, 0);
           }
         } else if (ena [2] == 0) {
           ena [1] = 0;
@@ -488,7 +486,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         } else if (ena [2] == 0) {
           if (ent % 9 == 0 && Mathf.FloorToInt (ent % 90 / 9) < 8) {
             soundM.sePlay(31, 0.75f);
-            inst = enpEB.EnemyBorn (-1, 71, enx, eny + 10, false, 90, 0);
+            enpEB.EnemyBorn (-1, 71, enx, eny + 10, false, 90, 0);
           }
           if (ena [1] == 4 && encvx < 0 || ena [1] == 5 && 0 <= encvx) {
             ena [1] = 1;
@@ -521,7 +519,6 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
   }
   void Boss3() {
     int rdm = 0;
-    GameObject inst;
     if (ent == 0) {
       if (Game_WarpJudge.stage == 16) {
         enlife = 40;
@@ -644,7 +641,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
           } else {
             rdm = 0;
           }
-          inst = enpEB.EnemyBorn (-1, 66 + rdm, enx, eny, false, 0, 0);
+          enpEB.EnemyBorn (-1, 66 + rdm, enx, eny, false, 0, 0);
         }
         if (ena [2] == 0) {
           ena [1] = 0;
@@ -664,8 +661,8 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         } else if (ena [2] == 0) {
           if (encvy == 7.25f || encvy == -7.5f) {
             soundM.sePlay(13, 0.75f);
-            inst = enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 0, 0);
-            inst = enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 1, 0);
+            enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 0, 0);
+            enpEB.EnemyBorn (-1, 69, enx, eny - 8, false, 1, 0);
           }
           if (encvy < -9.5f) {
             ena [1] = 0;
@@ -700,7 +697,6 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
   void Boss4() {
     int i, rdm = 0;
     float fdeg = 0, fff;
-    GameObject inst;
     if (ent == 0) {
       if (Game_WarpJudge.stage == 16) {
         enlife = 40;
@@ -839,7 +835,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
           for (i = 0; i < 12; i++) {
             if (i == rdm + 3 || i == rdm + 4)
               continue;
-            inst = enpEB.EnemyBorn (-1, 73, (Game_StageInit.fldsh [0, 0] * 2 + i * 4 + 3) * 8, eny, false, 0, 0);
+            enpEB.EnemyBorn (-1, 73, (Game_StageInit.fldsh [0, 0] * 2 + i * 4 + 3) * 8, eny, false, 0, 0);
           }
         }
         if (ena [2] == 0) {
@@ -853,7 +849,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         ena [2]--;
         if (ena [2] % 27 == 9) {
           soundM.sePlay (08, 0.75f);
-          inst = enpEB.EnemyBorn (-1, 73, enx, eny, false, 1, 0);
+          enpEB.EnemyBorn (-1, 73, enx, eny, false, 1, 0);
         }
         if (ena [2] == 0) {
           ena [1] = 0;
@@ -866,8 +862,8 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
       if (ena [1] == 3) {
         if (eny < (Game_StageInit.fldsh [0, 1] * 2 - 2) * 8) {
           soundM.sePlay (13, 0.75f);
-          inst = enpEB.EnemyBorn (-1, 69, enx, (Game_StageInit.fldsh [0, 1] * 2 - 2) * 8 - 8, false, 0, 0);
-          inst = enpEB.EnemyBorn (-1, 69, enx, (Game_StageInit.fldsh [0, 1] * 2 - 2) * 8 - 8, false, 1, 0);
+          enpEB.EnemyBorn (-1, 69, enx, (Game_StageInit.fldsh [0, 1] * 2 - 2) * 8 - 8, false, 0, 0);
+          enpEB.EnemyBorn (-1, 69, enx, (Game_StageInit.fldsh [0, 1] * 2 - 2) * 8 - 8, false, 1, 0);
           ena [1] = 0;
           ena [2] = 30;
           encvx = 0;

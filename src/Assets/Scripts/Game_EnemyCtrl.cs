@@ -26,22 +26,22 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			encvy=shb.w;
             if (encvy == -100f){
                 soundM.sePlay(13,0.75f);
-                GameObject nul=enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
+                enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
                 DestroyEnemy();
                 return;
             }else if(encvy == 100f){
                 soundM.sePlay(13,0.75f);
-				GameObject nul=enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
+				enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
 				DestroyEnemy();
 				return;
 			}else if(encvx == 100f){
                 soundM.sePlay(13,0.75f);
-				GameObject nul=enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
+				enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
 				DestroyEnemy();
 				return;
 			}else if(encvx == -100f){
                 soundM.sePlay(13,0.75f);
-				GameObject nul=enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
+				enpEB.EnemyBorn(-1, 80, enx+px, eny+py, false, 1, 0);
 				DestroyEnemy();
 				return;
 			}
@@ -115,7 +115,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			encvy=shb.w;
             if(encvx==100f || ent>=300){
 				if(300<=ent){
-					GameObject nul=enpEB.EnemyBorn(-1, 79, enx+px, eny+py, false, 0, 0);
+					enpEB.EnemyBorn(-1, 79, enx+px, eny+py, false, 0, 0);
 				}
                 DestroyEnemy();
                 return;
@@ -237,9 +237,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
                     soundM.sePlay(21,0.75f);
                     float wang=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx)*180/Mathf.PI;
                     wang=Mathf.RoundToInt(wang+360)%360;
-					GameObject nul=enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, (wang+360-30)%360, 0);
-					nul=enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, wang, 0);
-					nul=enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, (wang+30)%360, 0);
+					enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, (wang+360-30)%360, 0);
+					enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, wang, 0);
+					enpEB.EnemyBorn(-1, 71, enx+px, eny+py, false, (wang+30)%360, 0);
                 }
                 DestroyEnemy();
                 return;
@@ -322,7 +322,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			encvx=shb.z;
 			encvy=shb.w;
 			if(encvy==0){
-				GameObject nul=enpEB.EnemyBorn(-1, 74, enx+px, eny+py-5, false, 0, 0);
+				enpEB.EnemyBorn(-1, 74, enx+px, eny+py-5, false, 0, 0);
 				DestroyEnemy();
 				return;
 			}
@@ -407,7 +407,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 			if(ena[0]==0){
 				ena[2]--;
 				if(ena[2]<=0){
-					GameObject nul=enpEB.EnemyBorn(-1, 79, enx+px, eny+py, false, 0, 0);
+					enpEB.EnemyBorn(-1, 79, enx+px, eny+py, false, 0, 0);
 					DestroyEnemy();
 					return;
 				}

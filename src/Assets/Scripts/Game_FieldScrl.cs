@@ -43,7 +43,6 @@ public class Game_FieldScrl : MonoBehaviour{
 	public void BGScr(bool bornf){
 		int[] bg = new int[2];
 		int gasc = 0;													// 残り何マスオートスクロールするか
-		GameObject enemyF;										// 看視用の一時オブジェクト
 		if(Game_WarpJudge.gamef==1 && !bornf){							// ゲームモードが１かつ背景の出現ではない時
 			autosc = (autosc+1) % 2;									// オートスクロールのインターバル用
 			if(Game_StageInit.autoscr != -1){							// オートスクロールが存在するとき
@@ -105,7 +104,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						Game_StageInit.flden[i,0]*16 - scrx <= 480 &&
 						0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]){	// 出現判定ではなく生存判定の時
 							Game_StageInit.fldenf[i] = true;								// 出現判定にして
-							enemyF = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
+							enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
 						}
 					}
 				}
@@ -158,7 +157,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						Game_StageInit.flden[i,1]*16 - scry <= 320 &&
 						0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]){	// 出現判定ではなく生存判定の時
 							Game_StageInit.fldenf[i] = true;								// 出現判定にして
-							enemyF = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
+							enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
 						}
 					}
 				}
@@ -179,7 +178,7 @@ public class Game_FieldScrl : MonoBehaviour{
 				Game_StageInit.flden[i,0]*16 - scrx <= 480 &&
 				0 <= Game_StageInit.flden[i,2] && !Game_StageInit.fldenf[i]){	// 出現判定ではなく生存判定の時
 					Game_StageInit.fldenf[i] = true;								// 出現判定にして
-					enemyF = enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
+					enpEB.EnemyBorn(i, Game_StageInit.flden[i,2], Game_StageInit.flden[i,0]*16f + 8, Game_StageInit.flden[i,1]*16f + 8, false, 0,0, null);			// 敵爆弾を出現させます
 				}
 			}
 		}
@@ -269,7 +268,6 @@ public class Game_FieldScrl : MonoBehaviour{
 	// 閉鎖セルが消える時に対応するやつです
 	public void ShutClose(){
 		for(int i=0;  i<Game_StageInit.fldshc;  i++){							// 登録している閉鎖セルの数だけループ
-			GameObject enemyF;															// 看視用の一時オブジェクト
 			if(Game_StageInit.fldsh[i,3]==0){							// 右に閉鎖セルを消す方が左にあり下向きに行く時
 				if(Game_MyCtrl.myy > (Game_StageInit.fldsh[i,1]+1)*16+15 &&			// 自機が閉鎖セルの下端を越し閉鎖ㇵ未出現の時
 				!Game_StageInit.fldshf[i]){
@@ -279,7 +277,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						5, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;			// 背景の2次元配列を出現後の状態に
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
@@ -292,7 +290,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						6, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;			// 背景の2次元配列を出現後の状態に
 						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
@@ -305,7 +303,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						5, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;			// 背景の2次元配列を出現後の状態に
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
@@ -318,7 +316,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						6, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;			// 背景の2次元配列を出現後の状態に
 						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
@@ -331,7 +329,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(j+ Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1], 0, 1f, 1f, 1f);		// 対応する画像の消去
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
 						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
@@ -344,7 +342,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j+Game_StageInit.fldsh[i,1], 0, 1f, 1f, 1f);		// 対応する画像の消去
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
 						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
-						enemyF = enpEB.EnemyBorn(-1, 79,
+						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
 				}
