@@ -16,8 +16,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         {
             return;
         }
-        px = (int)GetComponent<BoxCollider2D>().offset.x;
-        py = (int)GetComponent<BoxCollider2D>().offset.y;
+        px = (int)enBC.offset.x;
+        py = (int)enBC.offset.y;
         w = (int)enBC.size.x;
         h = (int)enBC.size.y;
         if (transform.localScale.x != 0.01f)
@@ -79,17 +79,15 @@ public partial class Game_EnemyCtrl : MonoBehaviour
             case 0: // enemy001 (normal gard)
             case 7: // enemy001b (defense enemy)
             case 17: // enemy052 (defense dash enemy)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, -2);
+                enBC.offset = new Vector2(0, -2);
                 enBC.size = new Vector2(14, 18);
-                x = x;
                 y = y + 4;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
                 break;
             case 1: // enemy002 (land jump gard)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 6);
-                x = x;
                 y = y - 4;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
@@ -102,9 +100,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			case 12:
 			case 45:
 			case 46:
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, -4);
+                enBC.offset = new Vector2(0, -4);
                 enBC.size = new Vector2(14, 22);
-                x = x;
                 y = y + 8;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
@@ -115,10 +112,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			case 21:
 			case 22:
 			case 23:
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 14);
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
                 break;
@@ -127,16 +122,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			case 19:
 			case 47:
 			case 48:
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 22);
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
                 break;
 			case 13: // enemy009 (fly verttical)
 			case 14:
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(22, 22);
                 x = x + 8;
                 y = y - 8;
@@ -144,25 +137,22 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                 enhitt[1] = 2;
                 break;
 			case 15: // enemy010
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 22);
-                x = x;
                 y = y + 4;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
                 break;
             case 18: // enemy015 (underside hit gard)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 22);
-                x = x;
                 y = y + 4;
                 enhitt[0] = 1;
                 enhitt[1] = 2;
                 break;
             case 20: // enemy017 (defense item enemy)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, -4);
+                enBC.offset = new Vector2(0, -4);
                 enBC.size = new Vector2(14, 14);
-                x = x;
                 y = y + 4;
                 enhitt[0] = 1;
                 enhitt[1] = 1;
@@ -170,34 +160,30 @@ public partial class Game_EnemyCtrl : MonoBehaviour
             case 24: // enemy019 (easing platform)
                 if (Game_StageInit.fld[Mathf.FloorToInt(y / 16) * Game_StageInit.fldw + Mathf.FloorToInt(x / 16)] == 12)
                 {
-                    GetComponent<BoxCollider2D>().offset = new Vector2(0, -24);
+                    enBC.offset = new Vector2(0, -24);
                     enBC.size = new Vector2(10, 46);
-                    x = x;
                     y = y - 4;
                     act0 = 1;
                 }
                 else if (Game_StageInit.fld[Mathf.FloorToInt(y / 16) * Game_StageInit.fldw + Mathf.FloorToInt(x / 16)] == 10)
                 {
-                    GetComponent<BoxCollider2D>().offset = new Vector2(0, 24);
+                    enBC.offset = new Vector2(0, 24);
                     enBC.size = new Vector2(10, 46);
-                    x = x;
                     y = y + 4;
                     act0 = 0;
                 }
                 else if (Game_StageInit.fld[Mathf.FloorToInt(y / 16) * Game_StageInit.fldw + Mathf.FloorToInt(x / 16)] == 13)
                 {
-                    GetComponent<BoxCollider2D>().offset = new Vector2(-24, 0);
+                    enBC.offset = new Vector2(-24, 0);
                     enBC.size = new Vector2(46, 10);
                     x = x - 4;
-                    y = y;
                     act0 = 3;
                 }
                 else
                 {
-                    GetComponent<BoxCollider2D>().offset = new Vector2(24, 0);
+                    enBC.offset = new Vector2(24, 0);
                     enBC.size = new Vector2(46, 10);
                     x = x + 4;
-                    y = y;
                     act0 = 2;
                 }
                 transform.localScale = new Vector3(0.01f, 0, transform.localScale.z);
@@ -213,10 +199,8 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                 {
                     act0 = 0;
                 }
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(0, 0);
-                x = x;
-                y = y;
                 enhitt[0] = 0;
                 enhitt[1] = 0;
                 break;
@@ -233,7 +217,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 			case 36:
 			case 37:
 			case 38:
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(48, 8);
                 x = x + 16;
                 y = y + 4;
@@ -241,33 +225,27 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                 enhitt[1] = 0;
                 break;
 			case 39: // enemy022 (float platform switch)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 6);
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 0;
                 break;
 			case 40: // enemy023 (shot bullet east)
 			case 43: // enemy023b (shot bullet west)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 14);
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 0;
                 break;
 			case 41: // enemy023c (bazooka side)
 			case 42: // enemy023d (bazooka verttical)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 14);
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 0;
                 break;
             case 44: // enemy024 (warp crystal)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, -4);
+                enBC.offset = new Vector2(0, -4);
                 enBC.size = new Vector2(64, 40);
                 switch (Game_WarpJudge.stage)
                 {
@@ -320,31 +298,27 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                         enSR.color = new Color(0.6f, 0.6f, 0.6f);
                         break;
                 }
-                x = x;
-                y = y;
                 enhitt[0] = 1;
                 enhitt[1] = 0;
                 break;
             case 49: // enemy027 (arm 1)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(1, 1);
                 x = x - 160;
-                y = y;
                 enhitt[0] = 0;
                 enhitt[1] = 0;
                 break;
 			case 50: // enemy028 (custom love body )
 			case 51: // enemy029 (custom love body b)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, -2);
+				enBC.offset = new Vector2(0, -2);
                 enBC.size = new Vector2(22, 42);
-                x = x;
 				y = y + 16;
 				enhitt[0] = 1;
 				enhitt[1] = 1;
 				break;
 			case 52: // enemy030 (upconvayor left)
 			case 53: // enemy031 (upconvayor right)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(10, 6);
 				if (act1 == 0)
 				{
@@ -358,7 +332,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				break;
 			case 54: // enemy032 (upconvayor up)
 			case 55: // enemy033 (upconvayor down)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(22, 10);
 				if (act1 == 0)
 				{
@@ -371,7 +345,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
 			case 56: // enemy034 (upconvayor corner)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 6);
 				if (act1 == 0)
 				{
@@ -384,7 +358,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
 			case 57: // enemy035 (scaffold)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(22, 22);
 				if (act1 == 0)
 				{
@@ -397,7 +371,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
 			case 58: // enemy036 (heavy scaffold)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
 				enBC.size = new Vector2(30, 22);
 				if (act1 == 0)
 				{
@@ -410,7 +384,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
 			case 59: // enemy036b (heavy scaffold small)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
 				enBC.size = new Vector2(30, 22);
 				transform.localScale = new Vector3(0.005f, 0.005f, transform.localScale.z);
 				if (act1 == 0)
@@ -424,7 +398,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
 			case 60: // enemy036c (heavy scaffold hard)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+				enBC.offset = new Vector2(0, 0);
 				enBC.size = new Vector2(30, 46);
 				if (act1 == 0)
 				{
@@ -437,7 +411,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				}
 				break;
             case 61: // enemy036d (light scaffold)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 6);
                 if (act1 == 0)
                 {
@@ -451,7 +425,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                 }
                 break;
             case 62: // enemy037 (air conditioner)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(48, 48);
                 transform.localScale = new Vector3(0.01f, 0.01f, transform.localScale.z);
                 if (act1 == 0)
@@ -466,32 +440,32 @@ public partial class Game_EnemyCtrl : MonoBehaviour
                 }
                 break;
 			case 63: // enemy038 (fan)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(30, 12);
 				enhitt[0] = 1;
 				enhitt[1] = 0;
 				break;
 			case 64: // enemy039 (uni-direction barrier east)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 6);
 				enhitt[0] = 4;
 				enhitt[1] = 0;
 				break;
             case 65: // enemy039b (rotation mark)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 14);
                 enhitt[0] = 0;
                 enhitt[1] = 0;
                 break;
             case 66: // enemy040 (cube body)
 			case 67: // enemy040b (cube body b)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 6);
 				enhitt[0] = 1;
 				enhitt[1] = 1;
 				break;
 			case 68: // enemy041 (upshot mob)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 14);
 				if ((int)(act0 / 361) == 0)
 				{
@@ -506,19 +480,19 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				enhitt[1] = 0;
 				break;
 			case 69: // enemy042 (head mob)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(22, 14);
 				enhitt[0] = 1;
 				enhitt[1] = 0;
 				break;
 			case 70: // enemy043 (shot mob)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(6, 6);
 				enhitt[0] = 1;
 				enhitt[1] = 2;
 				break;
 			case 71: // enemy045 (meteo)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
 				if ((int)(act0 / 361) == 0)
 				{
 					enBC.size = new Vector2(6, 6);
@@ -533,51 +507,51 @@ public partial class Game_EnemyCtrl : MonoBehaviour
 				enhitt[1] = 0;
 				break;
 			case 72: // enemy046 (wind ball)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 6);
 				enhitt[0] = 1;
 				enhitt[1] = 1;
 				break;
 			case 73: // enemy047 (short shot mob)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(10, 10);
 				enhitt[0] = 2;
 				enhitt[1] = 1;
 				break;
 			case 74: // enemy048 (vanishing)
-				GetComponent<BoxCollider2D>().offset = new Vector2(0, 24);
+				enBC.offset = new Vector2(0, 24);
                 enBC.size = new Vector2(10, 46);
 				transform.localScale = new Vector3(0.01f, 0, transform.localScale.z);
 				enhitt[0] = 2;
 				enhitt[1] = 0;
 				break;
 			case 75: // enemy049 (spread point)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(10, 10);
 				enhitt[0] = 1;
 				enhitt[1] = 0;
 				break;
 			case 76: // enemy050 (mode change point)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(14, 14);
 				enhitt[0] = 1;
 				enhitt[1] = 1;
 				break;
             case 77: // enemy051 (substitute curve point)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 enBC.size = new Vector2(1, 1);
                 enhitt[0] = 0;
                 enhitt[1] = 0;
                 break;
             case 78: // enemy053 (shot point ball larger)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, -8);
+                enBC.offset = new Vector2(0, -8);
                 enBC.size = new Vector2(6, 14);
                 enhitt[0] = 1;
                 enhitt[1] = 0;
                 break;
             case 79: // enemy054 (shot point ball larger change)
             case 80: // enemy055 (shot point ball larger blackhole)
-                GetComponent<BoxCollider2D>().offset = new Vector2(0, 0);
+                enBC.offset = new Vector2(0, 0);
                 if (num == 79)
                 {
                     enBC.size = new Vector2(0, 0);
