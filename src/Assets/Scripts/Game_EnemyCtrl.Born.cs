@@ -36,7 +36,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         {
             if (!Game_WarpJudge.missf)
             {
-                if (Game_MyCtrl.mylift == this.gameObject)
+                if (Game_MyCtrl.mylift == gameObject)
                 {
                     if (col.gameObject.tag == "LiftCol")
                     {
@@ -49,7 +49,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
         {
             if (!Game_WarpJudge.missf)
             {
-                if (Game_MyCtrl.mylift == this.gameObject)
+                if (Game_MyCtrl.mylift == gameObject)
                 {
                     if (col.gameObject.tag == "LiftCol")
                     {
@@ -692,7 +692,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour
     // Destroy enemy
     public void DestroyEnemy()
     {
-        if (Game_WarpJudge.bossob == this.gameObject)
+        if (Game_WarpJudge.bossob == gameObject)
         {
             Game_WarpJudge.bossob = null;
         }

@@ -9,11 +9,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     if(ent == 0){ //初期設定
       if(Game_WarpJudge.stage == 16){
         enlife = 40f;
-        bgWJ.OnBoss(4, this.gameObject, enlife);
+        bgWJ.OnBoss(4, gameObject, enlife);
       }
       else{
         enlife = 36f;
-        bgWJ.OnBoss(4, this.gameObject, enlife);
+        bgWJ.OnBoss(4, gameObject, enlife);
       }
       encvx = 0f;
       encvy = 1f;
@@ -164,11 +164,11 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     if(ent == 0){ //初期設定
       if(enn == 50){
         enlife = 75f;
-        bgWJ.OnBoss(5, this.gameObject, enlife);
+        bgWJ.OnBoss(5, gameObject, enlife);
       }
       else{
         enlife = 200f;
-        bgWJ.OnBoss(5, this.gameObject, enlife);
+        bgWJ.OnBoss(5, gameObject, enlife);
       }
       encvx = 0f;
       encvy = 0f;
@@ -275,7 +275,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           break;
         case 6:
           anit = (anit+1)%8;
-          anic = Mathf.FloorToInt((anit)/2)+6;
+          anic = anit/2+6;
           enSR.sprite = Boss6_Chr[(enn-50)*13+anic];
           if(encvx >= 0){
             enSR.flipX = false;
@@ -301,7 +301,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
           }
           else{
             anit = (anit+1)%8;
-            anic = Mathf.FloorToInt((anit)/2)+6;
+            anic = anit/2+6;
             enSR.sprite = Boss6_Chr[(enn-50)*13+anic];
             if(encvx >= 0){
               enSR.flipX = false;
@@ -316,7 +316,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
         case 8:
           if(ena[2] > 41){
             anit = (anit+1)%8;
-            anic = Mathf.FloorToInt((anit)/2)+6;
+            anic = anit/2+6;
             enSR.sprite = Boss6_Chr[(enn-50)*13+anic];
             if(enx <= Game_MyCtrl.myx){
               enSR.flipX = false;
@@ -938,7 +938,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     envy = 0f;
     anit = (anit+1)%4;
     //画像変更
-    anic = Mathf.FloorToInt(anit/2);
+    anic = anit/2;
     enSR.sprite = SKick_Chr[anic];
     enSR.flipX = false;
     enSR.flipY = false;

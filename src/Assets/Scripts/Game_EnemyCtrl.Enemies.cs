@@ -244,7 +244,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     envx = 0;  envy = 0; 
     
     anit = (anit + 1)%(15*2);
-    anic = Mathf.FloorToInt(anit/15);
+    anic = anit/15;
     
     enSR.sprite = Pyonpon_Chr[anic];
     if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
@@ -270,7 +270,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       
     envx = 0;  envy = 0; 
     anit = (anit + 1)%(5*2);
-    anic = Mathf.FloorToInt(anit/5);
+    anic = anit/5;
     enSR.sprite = Slidem_Chr[anic];
     if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
     else{            enSR.flipX = true;   enSR.flipY = false; } 
@@ -331,7 +331,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       
     envx = 0;  envy = 0; 
     anit = (anit + 1)%(5*2);
-    anic = Mathf.FloorToInt(anit/5);
+    anic = anit/5;
     enSR.sprite = Ussile_Chr[anic];
     if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
     else{            enSR.flipX = true;   enSR.flipY = false; } 
@@ -504,14 +504,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0:
         anit = (anit + 1)%(15*2);
-        anic = Mathf.FloorToInt(anit/15);
+        anic = anit/15;
         enSR.sprite = Pyondon_Chr[anic];
         if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
         else{            enSR.flipX = true;   enSR.flipY = false; } 
       break;
       case 1: 
         if(ena[2] > 10){ 
-          anit = (anit + 1)%(5*2);  anic = Mathf.FloorToInt(anit/5) + 2;
+          anit = (anit + 1)%(5*2);  anic = anit/5 + 2;
         }else if(ena[2] > 5){ 
           anic = 4; 
         }else{ 
@@ -636,7 +636,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     
     envx = 0;  envy = 0; 
     anit = (anit + 1)%(5*2);
-    anic = Mathf.FloorToInt(anit/5);
+    anic = anit/5;
     enSR.sprite = Tokilap_Chr[anic];
     enSR.flipX = false;   enSR.flipY = false; 
     
@@ -666,14 +666,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(3*4);
-        anic = Mathf.FloorToInt(anit/3);
+        anic = anit/3;
         enSR.sprite = Rajet_Chr[anic];
         if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
         else{                       enSR.flipX = true;   enSR.flipY = false; }
       break;
       case 1:
         anit = (anit + 1)%(10*2);
-        anic = Mathf.FloorToInt(anit/10) + 4;
+        anic = anit/10 + 4;
         enSR.sprite = Rajet_Chr[anic];
         if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
         else{                       enSR.flipX = true;   enSR.flipY = false; }
@@ -730,7 +730,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(10*2);
-        anic = Mathf.FloorToInt(anit/10);
+        anic = anit/10;
       break;
       case 1: 
         if(ena[2] > 20)   anic = 2;
@@ -799,7 +799,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(10*2);
-        anic = Mathf.FloorToInt(anit/10);
+        anic = anit/10;
       break;
       case 1: 
         if(ena[2] > 10)   anic = 2;
@@ -854,7 +854,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       
     envx = 0;  envy = 0; 
     anit = (anit + 1)%(8*2);
-    anic = Mathf.FloorToInt(anit/8);
+    anic = anit/8;
     enSR.sprite = Usarky_Chr[anic];
     if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
     else{                       enSR.flipX = true;   enSR.flipY = false; } 
@@ -889,7 +889,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(12*2);
-        anic = Mathf.FloorToInt(anit/12);
+        anic = anit/12;
       break;
       case 1: 
         if(ena[2] > 10)   anic = 2;
@@ -1000,7 +1000,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(8*2);
-        anic = Mathf.FloorToInt(anit/8);
+        anic = anit/8;
         enSR.sprite = Pyonrow_Chr[anic];
         if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
         else{            enSR.flipX = true;   enSR.flipY = false; } 
@@ -1134,7 +1134,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       break;
       case 1: 
         anit = (anit + 1)%(4*2);
-        anic = Mathf.FloorToInt(anit/4) + 1;
+        anic = anit/4 + 1;
         enSR.sprite = Totsuwall_Chr[anic];
         if(0 <= encvx){  enSR.flipX = false;  enSR.flipY = false; }
         else{            enSR.flipX = true;   enSR.flipY = false; } 
@@ -1188,7 +1188,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(10*2);
-        anic = Mathf.FloorToInt(anit/10);
+        anic = anit/10;
       break;
       case 1:   anic = 2;  break;
     }
@@ -1241,7 +1241,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     
     anit = (anit + 1)%(15*2);
     if(ena[2] > 50)   anic = 2;
-    else              anic = Mathf.FloorToInt(anit/15);
+    else              anic = anit/15;
     enSR.sprite = Akausan_Chr[anic];
     if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
     else{                       enSR.flipX = true;   enSR.flipY = false; } 
@@ -1271,7 +1271,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
       
     envx = 0;  envy = 0; 
     anit = (anit + 1)%(6*4);
-    anic = Mathf.FloorToInt(anit/6);
+    anic = anit/6;
     enSR.sprite = BMarimo_Chr[anic];
     if(enx <= Game_MyCtrl.myx){ enSR.flipX = false;  enSR.flipY = false; }
     else{                       enSR.flipX = true;   enSR.flipY = false; } 
@@ -1306,7 +1306,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     switch((int)ena[1]){
       case 0: 
         anit = (anit + 1)%(10*2);
-        anic = Mathf.FloorToInt(anit/10);
+        anic = anit/10;
       break;
       case 1:   anic = 2;  break;
     }

@@ -311,7 +311,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 									}
 									enhitt[0] = 0;
 									enhitt[1] = 0;
-									encvx = (Game_WarpJudge.bossob.gameObject.GetComponent<Game_EnemyCtrl>().enx - enx) / 30;
+									encvx = (Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().enx - enx) / 30;
 									encvy = 5.75f;
 									if((52 <= col.gameObject.GetComponent<Game_EnemyCtrl>().enn && col.gameObject.GetComponent<Game_EnemyCtrl>().enn < 55) || col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 59){
 										col.gameObject.GetComponent<Game_EnemyCtrl>().DestroyEnemy();				/* キャンと消える */
@@ -454,7 +454,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 			if (enn == 49){		/* フレイムヘッド */
 				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py - 64), false, 3f, 0f, null);
 			}else{
-				ii = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0);
+				ii = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0);
 				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
 			}
 
@@ -499,7 +499,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 					soundM.sePlay(13, 0.75f);
 					enpEB.EnemyBorn(-1, 78, (enx + px), (eny + py - h/2 + 16), false, 0f, 0, null);
 				}
-				ii = (int)Mathf.Max(Mathf.Round((float)((w + h) / 32)) - 1, 0);
+				ii = (int)Mathf.Max(Mathf.Round((w + h) / 32) - 1, 0);
 				enpEB.EnemyBorn(-1, 79, (enx + px), (eny + py), false, ii, 0f, null);
 				if(Game_MyCtrl.mypow < 10){
 					if(endie == false){

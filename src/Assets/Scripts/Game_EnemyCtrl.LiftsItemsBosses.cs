@@ -484,7 +484,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
             encvy = 0;
           }
         } else if (ena [2] == 0) {
-          if (ent % 9 == 0 && Mathf.FloorToInt (ent % 90 / 9) < 8) {
+          if (ent % 9 == 0 && ent % 90 / 9 < 8) {
             soundM.sePlay(31, 0.75f);
             enpEB.EnemyBorn (-1, 71, enx, eny + 10, false, 90, 0);
           }
@@ -549,7 +549,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         break;
       case 1: //| Fly... |
         anit = (anit + 1) % 20;
-        anic = Mathf.FloorToInt (anit / 10) + 9;
+        anic = anit / 10 + 9;
         enSR.sprite = Boss3_Chr [anic];
         if (enx <= Game_MyCtrl.myx) {
           enSR.flipX = false;
@@ -578,7 +578,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         break;
       case 3: //| Rise... |
         anit = (anit + 1) % 8;
-        anic = Mathf.FloorToInt (anit / 2) + 4;
+        anic = anit / 2 + 4;
         enSR.sprite = Boss3_Chr [anic];
         if (enx <= Game_MyCtrl.myx) {
           enSR.flipX = false;
@@ -729,7 +729,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
       case 2:
       case 3:
         anit = (anit + 1) % 8;
-        anic = Mathf.FloorToInt (anit / 2) + 1;
+        anic = anit / 2 + 1;
         enSR.sprite = Boss4_Chr [anic];
         if (enx <= Game_MyCtrl.myx) {
           enSR.flipX = false;

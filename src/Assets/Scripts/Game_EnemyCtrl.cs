@@ -415,7 +415,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 				ena[2]--;
 				if(ena[2]<=0){
                     soundM.sePlay(34,0.75f);
-					Game_WarpJudge.bossob.gameObject.GetComponent<Game_EnemyCtrl>().DamageEnemy(enBC,ena[3],ena[3]==5);
+					Game_WarpJudge.bossob.GetComponent<Game_EnemyCtrl>().DamageEnemy(enBC,ena[3],ena[3]==5);
 					DestroyEnemy();
 					return;
 				}

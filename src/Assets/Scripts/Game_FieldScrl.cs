@@ -30,7 +30,7 @@ public class Game_FieldScrl : MonoBehaviour{
 				ShutClose();										// 閉鎖セルが消える時に対応するやつ
 			}else if(Game_StageInit.bbg==(int)E.bbg.train){			// 自機が無く、且つ電車背景のとき
 				trainc = (trainc + 1) % 160;					// 雨と湖のスクロールのカウント
-				backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/160)*10f*16) - 200)*0.01f, (-Game_FieldScrl.scry - 120)*0.01f, 0));
+				backBGP.OfsBG(new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/160)*10f*16) - 200)*0.01f, (-Game_FieldScrl.scry - 120)*0.01f, 0));
 				rainTR.position = new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/16)*16f) - 200)*0.01f, (-(Game_FieldScrl.scry - Mathf.Floor(Game_FieldScrl.scry/16)*16f) - 120)*0.01f, 0);
 				lakeTR.position = new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/8)*8f) - 200)*0.01f, (Mathf.Min(-Game_FieldScrl.scry + Game_StageInit.lakeh*16, 248) - 120)*0.01f, 0);
 			}
@@ -190,28 +190,28 @@ public class Game_FieldScrl : MonoBehaviour{
 		}
 		switch(Game_StageInit.bbg){
 		case (int)E.bbg.donjon: case (int)E.bbg.forest: case (int)E.bbg.greenhouse: case (int)E.bbg.door:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(13*16)) * 13*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(13*16)) * 13*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.stone:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(5*16)) * 5*16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/(5*16)) * 5*16) - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(5*16)) * 5*16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/(5*16)) * 5*16) - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.cave: case (int)E.bbg.rock: case (int)E.bbg.machine: case (int)E.bbg.abyss:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/16) * 16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/16) * 16) - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/16) * 16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/16) * 16) - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.ruins:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(6*16)) * 6*16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/(5*16)) * 5*16) - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(6*16)) * 6*16) - 200)*0.01f, (-(scry - Mathf.Floor(scry/(5*16)) * 5*16) - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.lake:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(10*16)) * 10*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/(10*16)) * 10*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.train:					// 電車の時
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/160) * 10*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(trainc*10 - Mathf.Floor(trainc*10/160) * 10*16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.space:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/16) * 16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/16) * 16) - 200)*0.01f, (-scry - 120)*0.01f, 0));
 			break;
 		case (int)E.bbg.cmachine:
-			backBGP.GetComponent<BGParent>().OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/32) * 32) - 200)*0.01f, (-(scry - Mathf.Floor(scry/32) * 32) - 120)*0.01f, 0));
+			backBGP.OfsBG(new Vector3((-(scrx - Mathf.Floor(scrx/32) * 32) - 200)*0.01f, (-(scry - Mathf.Floor(scry/32) * 32) - 120)*0.01f, 0));
 			break;
 		default: break;
 		}

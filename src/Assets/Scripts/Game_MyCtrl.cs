@@ -85,7 +85,7 @@ public class Game_MyCtrl : MonoBehaviour {
 			for(i = 0; i < itc; i++) {
 				itx = Input.touches[i].position.x;
 				ity = Input.touches[i].position.y;
-				tp = (Vector2)Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0.0f));
+				tp = Camera.main.ScreenToWorldPoint(new Vector3(itx, ity, 0.0f));
 				col = Physics2D.OverlapPoint(tp, ckLM[0]);
 				if(col != null) {
 					if(col.gameObject.tag == "Button_UpArrow") {
@@ -279,7 +279,7 @@ public class Game_MyCtrl : MonoBehaviour {
 			if(! Game_WarpJudge.pausef && ! Game_WarpJudge.iboxf) {
 				if(Game_WarpJudge.missf) {
 					if(Game_WarpJudge.missc >= 180) {
-						mycvx		= - (float)myh * 1.25f;
+						mycvx		= - myh * 1.25f;
 						mycvy		= 4.0f;
 						mySR.sprite	= Chr[mychr * 27 + 21];
 						if(myh == 1) {
@@ -333,23 +333,23 @@ public class Game_MyCtrl : MonoBehaviour {
 					// 攻撃
 					if(myatn == 1) {
 						if(mychr == 1) {
-							if(myatt != Mathf.FloorToInt(pfats / 3) * 2 + 1) {
+							if(myatt != pfats / 3 * 2 + 1) {
 								myatt++;
 							}
 						} else if(mychr == 2) {
-							if(myatt < Mathf.FloorToInt(pfats / 3) * 8) {
+							if(myatt < pfats / 3 * 8) {
 								myatt++;
 							}
 						} else if(mychr == 4) {
 							myatt++;
-							if(btn[0,5] && myatt == Mathf.FloorToInt(pfats / 3) * 2 + 4) {
+							if(btn[0,5] && myatt == pfats / 3 * 2 + 4) {
 								myatt = myatt - 4;
 							}
 						} else {
 							myatt++;
 						}
 
-						if(myatt == Mathf.FloorToInt(pfats / 3) * 2) {
+						if(myatt == pfats / 3 * 2) {
 							float	crouch;
 
 							if(mys) {
@@ -477,7 +477,7 @@ public class Game_MyCtrl : MonoBehaviour {
 						}
 					} else if(myatn == 2) {
 						if(mychr == 1) {
-							if(myatt != Mathf.FloorToInt(pfats / 3) * 4 + 1) {
+							if(myatt != pfats / 3 * 4 + 1) {
 								myatt++;
 							}
 						} else {
@@ -485,7 +485,7 @@ public class Game_MyCtrl : MonoBehaviour {
 						}
 
 						if(mychr == 2) {
-							if(myatt == Mathf.FloorToInt(pfats / 3) * 8) {
+							if(myatt == pfats / 3 * 8) {
 								soundM.sePlay(11, 0.75f);
 								if(myh == 1) {
 									enpEB.EnemyBorn(-1, 60,  myx + 8,  myy - 4,  false,  0, 1, null);
@@ -499,7 +499,7 @@ public class Game_MyCtrl : MonoBehaviour {
 								mymuts = 400;
 							}
 						} else {
-							if(myatt == Mathf.FloorToInt(pfats / 3) * 4) {
+							if(myatt == pfats / 3 * 4) {
 								float	crouch;
 
 								if(mys) {
@@ -555,12 +555,12 @@ public class Game_MyCtrl : MonoBehaviour {
 						}
 
 						if(mychr == 1) {
-							if(myatt >= Mathf.FloorToInt(pfats / 3) * 5) {
+							if(myatt >= pfats / 3 * 5) {
 								myatn	= 0;
 								myatt	= 0;
 							}
 						} else if(mychr == 2) {
-							if(myatt >= Mathf.FloorToInt(pfats / 3) * 8 && myj == 0) {
+							if(myatt >= pfats / 3 * 8 && myj == 0) {
 								myatn	= 0;
 								myatt	= 0;
 								mymutd	= 60;
@@ -571,7 +571,7 @@ public class Game_MyCtrl : MonoBehaviour {
 								myatt	= 0;
 							}
 						} else {
-							if(myatt >= Mathf.FloorToInt(pfats / 3) * 7) {
+							if(myatt >= pfats / 3 * 7) {
 								myatn	= 0;
 								myatt	= 0;
 							}
@@ -813,7 +813,7 @@ public class Game_MyCtrl : MonoBehaviour {
 					}
 
 					if(mychr == 2 && myatn == 2) {
-						if(myatt < Mathf.FloorToInt(pfats / 3) * 8) {
+						if(myatt < pfats / 3 * 8) {
 							mycvy = 4.625f;
 						} else {
 							mycvy = -8;
@@ -821,7 +821,7 @@ public class Game_MyCtrl : MonoBehaviour {
 					}
 
 					// 湖判定
-					if(myy - 17.0f <= (float)(Game_StageInit.lakeh * 16) && Game_StageInit.lakeh >= 0) {
+					if(myy - 17.0f <= Game_StageInit.lakeh * 16 && Game_StageInit.lakeh >= 0) {
 						mylake	= true;
 						if(Game_StageInit.laken == 1 && mymuts <= 0 && mymutd <= 0 && ! Game_WarpJudge.missf) {
 							soundM.sePlay(15, 0.75f);
@@ -906,7 +906,7 @@ public class Game_MyCtrl : MonoBehaviour {
 					myvy += mycvy;
 
 					if(mydam > 0 && mydamn < 4) {
-						myvx -= (float)myh * 0.75f;
+						myvx -= myh * 0.75f;
 					}
 
 					shb = new Game_SpHitBG().SpHitBG(-1, myx, myy, px, py, w, h, myvx, myvy, mycvx, mycvy);
@@ -931,19 +931,19 @@ public class Game_MyCtrl : MonoBehaviour {
 					} else if(myj == 0) {
 						if(myatn != 0) {
 							if(mychr == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									if(mys) {
 										anic = 15;
 									} else {
 										anic = 9;
 									}
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									if(mys) {
 										anic = 15;
 									} else {
 										anic = 10;
 									}
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2 + 2) {
+								} else if(myatt < pfats / 3 * myatn * 2 + 2) {
 									if(myath == 0) {
 										anic = 19;
 									} else if(mys) {
@@ -959,19 +959,19 @@ public class Game_MyCtrl : MonoBehaviour {
 									}
 								}
 							} else if(mychr == 3 && myatn == 2) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * 4) {
+								if(myatt < pfats / 3 * 4) {
 									anic = 19;
 								} else {
 									anic = 20;
 								}
 							} else if(mychr == 4 && myatn == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3)) {
+								if(myatt < pfats / 3) {
 									if(mys) {
 										anic = 14;
 									} else {
 										anic = 9;
 									}
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * 2) {
+								} else if(myatt < pfats / 3 * 2) {
 									if(mys) {
 										anic = 14;
 									} else {
@@ -979,7 +979,7 @@ public class Game_MyCtrl : MonoBehaviour {
 									}
 								} else {
 									if(mys) {
-										switch(myatt - Mathf.FloorToInt(pfats / 3) * 2) {
+										switch(myatt - pfats / 3 * 2) {
 										case 0:
 											anic = 15;
 											break;
@@ -994,7 +994,7 @@ public class Game_MyCtrl : MonoBehaviour {
 											break;
 										}
 									} else {
-										switch(myatt - Mathf.FloorToInt(pfats / 3) * 2) {
+										switch(myatt - pfats / 3 * 2) {
 										case 0:
 											anic = 11;
 											break;
@@ -1011,13 +1011,13 @@ public class Game_MyCtrl : MonoBehaviour {
 									}
 								}
 							} else {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									if(mys) {
 										anic = 15;
 									} else {
 										anic = 9;
 									}
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									if(mys) {
 										anic = 15;
 									} else {
@@ -1052,11 +1052,11 @@ public class Game_MyCtrl : MonoBehaviour {
 					} else if(myj == 1) {
 						if(myatn != 0) {
 							if(mychr == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									anic = 12;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									anic = 13;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2 + 2) {
+								} else if(myatt < pfats / 3 * myatn * 2 + 2) {
 									if(myath == 0) {
 										anic = 20;
 									} else {
@@ -1066,26 +1066,26 @@ public class Game_MyCtrl : MonoBehaviour {
 									anic = 13;
 								}
 							} else if(mychr == 2 && myatn == 2) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * 7) {
+								if(myatt < pfats / 3 * 7) {
 									anic = 19;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * 8) {
+								} else if(myatt < pfats / 3 * 8) {
 									anic = 20;
 								} else {
 									anic = 14;
 								}
 							} else if(mychr == 3 && myatn == 2) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * 4) {
+								if(myatt < pfats / 3 * 4) {
 									anic = 19;
 								} else {
 									anic = 20;
 								}
 							} else if(mychr == 4 && myatn == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3)) {
+								if(myatt < pfats / 3) {
 									anic = 9;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * 2) {
+								} else if(myatt < pfats / 3 * 2) {
 									anic = 10;
 								} else {
-									switch(myatt - Mathf.FloorToInt(pfats / 3) * 2) {
+									switch(myatt - pfats / 3 * 2) {
 									case 0:
 										anic = 11;
 										break;
@@ -1101,9 +1101,9 @@ public class Game_MyCtrl : MonoBehaviour {
 									}
 								}
 							} else {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									anic = 12;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									anic = 13;
 								} else {
 									anic = 14;
@@ -1119,22 +1119,22 @@ public class Game_MyCtrl : MonoBehaviour {
 					} else if(myj == 2) {
 						if(myatn != 0) {
 							if(mychr == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									anic = 17;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									anic = 17;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2 + 2) {
+								} else if(myatt < pfats / 3 * myatn * 2 + 2) {
 									anic = 18;
 								} else {
 									anic = 17;
 								}
 							} else if(mychr == 4 && myatn == 1) {
-								if(myatt < Mathf.FloorToInt(pfats / 3)) {
+								if(myatt < pfats / 3) {
 									anic = 17;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * 2) {
+								} else if(myatt < pfats / 3 * 2) {
 									anic = 17;
 								} else {
-									switch(myatt - Mathf.FloorToInt(pfats / 3) * 2) {
+									switch(myatt - pfats / 3 * 2) {
 									case 0:
 										anic = 18;
 										break;
@@ -1150,9 +1150,9 @@ public class Game_MyCtrl : MonoBehaviour {
 									}
 								}
 							} else {
-								if(myatt < Mathf.FloorToInt(pfats / 3) * myatn) {
+								if(myatt < pfats / 3 * myatn) {
 									anic = 17;
-								} else if(myatt < Mathf.FloorToInt(pfats / 3) * myatn * 2) {
+								} else if(myatt < pfats / 3 * myatn * 2) {
 									anic = 17;
 								} else {
 									anic = 18;

@@ -69,10 +69,10 @@ public class SSel_ButtonCtrl : MonoBehaviour {
 				stagesBGP.SetChip(b * 13 + 9, 6, 414,1f,1f,1f);
 			}
 		}
-		stagesBGP.OfsBG(new Vector3((float)(Game_WarpJudge.stage * -2.08f - 0.80f), (float)(-0.6f), (float)(0)));
+		stagesBGP.OfsBG(new Vector3(Game_WarpJudge.stage * -2.08f - 0.80f, -0.6f, 0f));
 
-		marchTR[0].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 31.72f), (float)(-0.04f), (float)(0));
-		marchTR[1].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 33.56f), (float)(-0.20f), (float)(0));
+		marchTR[0].position = new Vector3(Game_WarpJudge.stage * -2.08f + 31.72f, -0.04f, 0f);
+		marchTR[1].position = new Vector3(Game_WarpJudge.stage * -2.08f + 33.56f, -0.20f, 0f);
 
 		FadeChange.isFadeIn = true;
 	}
@@ -129,11 +129,11 @@ public class SSel_ButtonCtrl : MonoBehaviour {
 						}else{
 							stagesCP.SetText("STAGE " + (Game_WarpJudge.stage + 1).ToString(), 1f, 1f, 1f);
 						}
-						stagesBGP.OfsBG(new Vector3((float)(Game_WarpJudge.stage * -2.08f - 0.79f), (float)(-0.60f), (float)(0)));
-						stagesBGP.OfsBG(new Vector3((float)(Game_WarpJudge.stage * -2.08f - 0.80f), (float)(-0.60f), (float)(0)));
+						stagesBGP.OfsBG(new Vector3(Game_WarpJudge.stage * -2.08f - 0.79f, -0.60f, 0f));
+						stagesBGP.OfsBG(new Vector3(Game_WarpJudge.stage * -2.08f - 0.80f, -0.60f, 0f));
 
-						marchTR[0].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 31.72f), (float)(-0.04f), (float)(0));
-						marchTR[1].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 33.56f), (float)(-0.20f), (float)(0));
+						marchTR[0].position = new Vector3(Game_WarpJudge.stage * -2.08f + 31.72f, -0.04f, 0f);
+						marchTR[1].position = new Vector3(Game_WarpJudge.stage * -2.08f + 33.56f, -0.20f, 0f);
 					}else if(col.gameObject.tag == "Button_SNext"){
 						//Stage Next
 						soundM.sePlay(0, 0.75f);
@@ -149,11 +149,11 @@ public class SSel_ButtonCtrl : MonoBehaviour {
 						}else{
 							stagesCP.SetText("STAGE " + (Game_WarpJudge.stage + 1).ToString(), 1f, 1f, 1f);
 						}
-						stagesBGP.OfsBG(new Vector3((float)(Game_WarpJudge.stage * -2.08f - 0.81f), (float)(-0.60f), (float)(0)));
-						stagesBGP.OfsBG(new Vector3((float)(Game_WarpJudge.stage * -2.08f - 0.80f), (float)(-0.60f), (float)(0)));
+						stagesBGP.OfsBG(new Vector3(Game_WarpJudge.stage * -2.08f - 0.81f, -0.60f, 0f));
+						stagesBGP.OfsBG(new Vector3(Game_WarpJudge.stage * -2.08f - 0.80f, -0.60f, 0f));
 
-						marchTR[0].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 31.72f), (float)(-0.04f), (float)(0));
-						marchTR[1].position = new Vector3((float)(Game_WarpJudge.stage * -2.08f + 33.56f), (float)(-0.20f), (float)(0));
+						marchTR[0].position = new Vector3(Game_WarpJudge.stage * -2.08f + 31.72f, -0.04f, 0f);
+						marchTR[1].position = new Vector3(Game_WarpJudge.stage * -2.08f + 33.56f, -0.20f, 0f);
 					}else if(col.gameObject.tag == "Button_Start"){
 						//Stage Start
 						buttonSR = col.gameObject.GetComponent<SpriteRenderer>();

@@ -303,25 +303,23 @@ public class StaffR_FieldScrl : MonoBehaviour {
 		}else{
 			srt++;
 			if(srt % 32 == 0){
-				if(b_staff[Mathf.FloorToInt(srt / 32)] == "*****"){
+				if(b_staff[srt / 32] == "*****"){
 					endf = true;
 					GameObject.Find("CharParent_TFP").GetComponent<CharParent>().SetText("THANKS FOR PLAYING!!", 1f, 1f, 1f);
 					GameObject.Find("CharParent_PB").GetComponent<CharParent>().SetText    ("PRESENTED BY"     , 1f, 1f, 1f);
 					GameObject.Find("CharParent_TJ").GetComponent<CharParent>().SetText    ("BRINOBEX"        , 0.25f, 1f, 1f);
-				}else if(b_staff[Mathf.FloorToInt(srt / 32)] != ""){
+				}else if(b_staff[srt / 32] != ""){
 					GameObject gobjscr = Resources.Load("Prefabs/CharParent_SR") as GameObject;
-					GameObject gloadscr;
-					gloadscr = Instantiate(gobjscr);
-					gloadscr.transform.position = new Vector3(-(b_staff[Mathf.FloorToInt(srt / 32)].Length - 1) * 0.04f, (float)(-1.52), (float)(0));
-					gloadscr.GetComponent<CharParent>().SetText(b_staff[Mathf.FloorToInt(srt / 32)], 1f, 1f, 1f);
+					GameObject gloadscr = Instantiate(gobjscr);
+					gloadscr.transform.position = new Vector3(-(b_staff[srt / 32].Length - 1) * 0.04f, -1.52f, 0f);
+					gloadscr.GetComponent<CharParent>().SetText(b_staff[srt / 32], 1f, 1f, 1f);
 				}
 			}
 			for(int o = 0; o < 35; o++){
 				if(srt == b_object[o * 3 + 0]){
 					GameObject gobjscr = Resources.Load("Prefabs/CastObject_SR") as GameObject;
-					GameObject gloadscr;
-					gloadscr = Instantiate(gobjscr);
-					gloadscr.transform.position = new Vector3((float)(0), (float)(-1.52), (float)(0));
+					GameObject gloadscr = Instantiate(gobjscr);
+					gloadscr.transform.position = new Vector3(0f, -1.52f, 0f);
 					gloadscr.GetComponent<SpriteRenderer>().sprite = srChr[b_object[o * 3 + 1]];
 					if(b_object[o * 3 + 2] == 0){
 						gloadscr.GetComponent<SpriteRenderer>().flipX = false;
