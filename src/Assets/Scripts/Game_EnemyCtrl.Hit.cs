@@ -8,9 +8,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 	/*==========================*/
 	void OnTriggerStay2D(Collider2D col){
 
-		int		ii;
-		float	ff = 0f;
-		bool	gg = false;
+		int		crouch;
+		float	minusl = 0f;
+		bool	spcf = false;
 
 		if (col.gameObject == null){ return; }
 		if (enn == 19 && ena[1] == 0f){ return; }
@@ -238,10 +238,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 				if (enhitt[0] == 8 && Game_WarpJudge.missf == false){
 					if (Game_MyCtrl.mylift == null){
 						if (col.gameObject.tag == "My"){
-							if(Game_MyCtrl.mys == true){ii = 1;}else{ii = 0;}
+							if(Game_MyCtrl.mys == true){crouch = 1;}else{crouch = 0;}
 							if (-(w / 2 + 7) <= (Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) && (Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) <= (w / 2 + 7)){
-								if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (-(h / 2 + 7) + ii * 8) && Game_MyCtrl.myvy >= envy){
-									Game_MyCtrl.myy = eny - (h / 2 + 7) - 1 + ii * 8;
+								if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (-(h / 2 + 7) + crouch * 8) && Game_MyCtrl.myvy >= envy){
+									Game_MyCtrl.myy = eny - (h / 2 + 7) - 1 + crouch * 8;
 									Game_MyCtrl.mycvy = 0f;
 								}
 								if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) >= (h / 2 + 15) && Game_MyCtrl.myvy <= envy){
@@ -255,7 +255,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 									Game_MyCtrl.mylift = gameObject;
 								}
 							}
-							if (-(h / 2 + 7) + ii * 8 <= (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) && (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (h / 2 + 15)){
+							if (-(h / 2 + 7) + crouch * 8 <= (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) && (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (h / 2 + 15)){
 								if ((Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) <= -(w / 2 + 7) && Game_MyCtrl.myvx >= envx){
 									Game_MyCtrl.myx = enx - (w / 2 + 7) - 1;
 									Game_MyCtrl.mycvx = 0f;
@@ -335,56 +335,56 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 									if (enmutd <= 0){
 										soundM.sePlay(34, 0.75f);
 										if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 52){				/* ワイヤー */
-											ff = Game_WarpJudge.atkup * 0.1f + 0.75f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 0.75f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 53){			/* ムージョイルビーム */
-											ff = Game_WarpJudge.atkup * 0.1f + 1f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 1f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 54){			/* ソウルボール */
-											ff = Game_WarpJudge.atkup * 0.1f + 1.25f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 1.25f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 55){			/* ブレストファイアパーツ */
 											if (45 <= enn && enn < 52){
-												ff = 5;
+												minusl = 5;
 											}else{
-												ff = 128;
+												minusl = 128;
 											}
-											gg = true;			/* プレイヤー死亡で死なない */
+											spcf = true;			/* プレイヤー死亡で死なない */
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 56){			/* 剣 */
-											ff = Game_WarpJudge.atkup * 0.1f + 0.875f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 0.875f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 57){			/* 大剣 */
 											if (45 <= enn && enn < 52){
-												ff = 5;
+												minusl = 5;
 											}else{
-												ff = 128;
+												minusl = 128;
 											}
-											gg = true;
+											spcf = true;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 58 || col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 59){			/* 電撃 */
-											ff = Game_WarpJudge.atkup * 0.1f + 1f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 1f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 60){			/* 暗黒束 */
 											if (45 <= enn && enn < 52){
-												ff = 5;
+												minusl = 5;
 											}else{
-												ff = 128;
+												minusl = 128;
 											}
-											gg = true;
+											spcf = true;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 61 || (col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 80 && col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0) < 2f)){			/* 槍 */
-											ff = Game_WarpJudge.atkup * 0.1f + 1.125f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 1.125f;
+											spcf = false;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 80 && col.gameObject.GetComponent<Game_EnemyCtrl>().GetAct(0) >= 2f){			/* ハンマー */
 											if (45 <= enn && enn < 52){
-												ff = 5;
+												minusl = 5;
 											}else{
-												ff = 128;
+												minusl = 128;
 											}
-											gg = true;
+											spcf = true;
 										}else if(col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 62){			/* 溶岩弾 */
-											ff = Game_WarpJudge.atkup * 0.1f + 1f;
-											gg = false;
+											minusl = Game_WarpJudge.atkup * 0.1f + 1f;
+											spcf = false;
 										}
-										DamageEnemy(col, ff, gg);
+										DamageEnemy(col, minusl, spcf);
 									}
 									if((52 <= col.gameObject.GetComponent<Game_EnemyCtrl>().enn && col.gameObject.GetComponent<Game_EnemyCtrl>().enn < 55) || col.gameObject.GetComponent<Game_EnemyCtrl>().enn == 59){
 										col.gameObject.GetComponent<Game_EnemyCtrl>().DestroyEnemy();		/* キャンと消える */
@@ -535,7 +535,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 	/*==========================*/
 	void OnTriggerEnter2D(Collider2D col){
 
-		int		ii = 0;
+		int		crouch = 0;
 
 		if (col.gameObject == null){ return; }
 
@@ -584,10 +584,10 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 					if (Game_WarpJudge.missf == false){
 						if (Game_MyCtrl.mylift == null){
 							if (col.gameObject.tag == "My"){
-								if(Game_MyCtrl.mys == true){ii = 1;}else{ii = 0;}
+								if(Game_MyCtrl.mys == true){crouch = 1;}else{crouch = 0;}
 								if (-(w / 2 + 7) <= (Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) && (Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) <= (w / 2 + 7)){
-									if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (-(h / 2 + 7) + ii * 8) && Game_MyCtrl.myvy >= envy){
-										Game_MyCtrl.myy = eny - (h / 2 + 7) - 1 + ii * 8;
+									if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (-(h / 2 + 7) + crouch * 8) && Game_MyCtrl.myvy >= envy){
+										Game_MyCtrl.myy = eny - (h / 2 + 7) - 1 + crouch * 8;
 										Game_MyCtrl.mycvy = 0f;
 									}
 									if ((Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) >= (h / 2 + 15) && Game_MyCtrl.myvy <= envy){
@@ -601,7 +601,7 @@ public partial class Game_EnemyCtrl : MonoBehaviour{
 										Game_MyCtrl.mylift = gameObject;
 									}
 								}
-								if (-(h / 2 + 7) + ii * 8 <= (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) && (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (h / 2 + 15)){
+								if (-(h / 2 + 7) + crouch * 8 <= (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) && (Game_MyCtrl.myy - Game_MyCtrl.myvy - eny) <= (h / 2 + 15)){
 									if ((Game_MyCtrl.myx - Game_MyCtrl.myvx - enx) <= -(w / 2 + 7) && Game_MyCtrl.myvx >= envx){
 										Game_MyCtrl.myx = enx - (w / 2 + 7) - 1;
 										Game_MyCtrl.mycvx = 0f;

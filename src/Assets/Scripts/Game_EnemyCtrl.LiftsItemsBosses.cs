@@ -696,7 +696,7 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
   }
   void Boss4() {
     int i, rdm = 0;
-    float fdeg = 0, fff;
+    float frad = 0, r2;
     if (ent == 0) {
       if (Game_WarpJudge.stage == 16) {
         enlife = 40;
@@ -788,9 +788,9 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
         if (ena [2] == 0f) {
           ena [1] = 1f;
           ena [2] = Random.Range (0, 20) * 5 + 205;
-          fdeg = Random.Range (-180, 180) * Mathf.Deg2Rad;
-          encvx = Mathf.Cos (fdeg) * 3.5f;
-          encvy = Mathf.Sin (fdeg) * 3.5f;
+          frad = Random.Range (-180, 180) * Mathf.Deg2Rad;
+          encvx = Mathf.Cos (frad) * 3.5f;
+          encvy = Mathf.Sin (frad) * 3.5f;
         }
         break;
       case 1: //| Fly... |
@@ -806,13 +806,13 @@ public partial class Game_EnemyCtrl:MonoBehaviour {
       case 2: //| Random... |
         ena [2]--;
         if (ena [2] == 0) {
-          fff = Random.value;
-          if (fff < 0.2f) {
+          r2 = Random.value;
+          if (r2 < 0.2f) {
             ena [1] = 3;
             ena [2] = 0;
             encvx = 0;
             encvy = -6.5f;
-          } else if (fff < 0.6f) {
+          } else if (r2 < 0.6f) {
             ena [1] = 4;
             ena [2] = 26;
             encvx = 0;

@@ -50,9 +50,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	void Missile0(){
         if(ent==0){
             enlife=0.5f;
-            float maxvr=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
-            encvx=Mathf.Cos(maxvr)*3.5f;
-            encvy=Mathf.Sin(maxvr)*3.5f;
+            float rad=Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx);
+            encvx=Mathf.Cos(rad)*3.5f;
+            encvy=Mathf.Sin(rad)*3.5f;
         }
         envx=0; envy=0;
         anit = (anit+1) % 4;
@@ -125,9 +125,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
 	void Spark0(){
 		if(ent==0){
             enlife=0.5f;
-			float maxvr=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
-			encvx=Mathf.Cos(maxvr)*3.5f;
-			encvy=Mathf.Sin(maxvr)*3.5f;
+			float rad=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
+			encvx=Mathf.Cos(rad)*3.5f;
+			encvy=Mathf.Sin(rad)*3.5f;
 			if((int)ena[0]/361==0){
 				enSR.sprite=Burner_Chr[2];
 			}else if((int)ena[0]/361==1){
@@ -212,9 +212,9 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     void Ice(){
         if(ent==0){
             enlife=0.5f;
-			float maxvr=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
-			encvx=Mathf.Cos(maxvr)*4.25f;
-			encvy=Mathf.Sin(maxvr)*4.25f;
+			float rad=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
+			encvx=Mathf.Cos(rad)*4.25f;
+			encvy=Mathf.Sin(rad)*4.25f;
 			enSR.sprite=Ice_Chr[(int)ena[0]/361];
         }
 		envx=0; envy=0;
@@ -364,14 +364,14 @@ public partial class Game_EnemyCtrl : MonoBehaviour {
     }
 	void Shot3(){
 		if(ent==0){
-			float maxvr=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
+			float rad=(ena[0]%361==360)?Mathf.Atan2(Game_MyCtrl.myy-eny,Game_MyCtrl.myx-enx):(ena[0]%361)*Mathf.PI/180;
 			if((int)ena[0]/361==0){
-				encvx=Mathf.Cos(maxvr)*3.5f;
-				encvy=Mathf.Sin(maxvr)*3.5f;
+				encvx=Mathf.Cos(rad)*3.5f;
+				encvy=Mathf.Sin(rad)*3.5f;
 				enSR.sprite=Shot0_Chr[2];
 			}else{
-				encvx=Mathf.Cos(maxvr)*6;
-				encvy=Mathf.Sin(maxvr)*6;
+				encvx=Mathf.Cos(rad)*6;
+				encvy=Mathf.Sin(rad)*6;
 				enSR.sprite=CopyRay_Chr[0];
 			}
 			enSR.flipX=false;
