@@ -276,7 +276,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(j+ Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1],
 						5, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;			// 背景の2次元配列を出現後の状態に
-						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
+						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = Game_StageInit.HSOLID;		// 背景の2次元配列を出現後の状態に
 						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
@@ -289,7 +289,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j+Game_StageInit.fldsh[i,1],
 						6, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;			// 背景の2次元配列を出現後の状態に
-						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
+						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = Game_StageInit.HSOLID;		// 背景の2次元配列を出現後の状態に
 						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
@@ -302,7 +302,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(j+ Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1],
 						5, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 5;			// 背景の2次元配列を出現後の状態に
-						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
+						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = Game_StageInit.HSOLID;		// 背景の2次元配列を出現後の状態に
 						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
@@ -315,7 +315,7 @@ public class Game_FieldScrl : MonoBehaviour{
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j+Game_StageInit.fldsh[i,1],
 						6, 1f, 1f, 1f);							// 閉鎖セル画像のセット
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 6;			// 背景の2次元配列を出現後の状態に
-						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 1;		// 背景の2次元配列を出現後の状態に
+						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = Game_StageInit.HSOLID;		// 背景の2次元配列を出現後の状態に
 						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
@@ -328,7 +328,7 @@ public class Game_FieldScrl : MonoBehaviour{
 					for(int j=0;  j<Game_StageInit.fldsh[i,2];  j++){		// 閉鎖セルの横の数だけループ
 						mainBGP.SetChip(j+ Game_StageInit.fldsh[i,0], Game_StageInit.fldsh[i,1], 0, 1f, 1f, 1f);		// 対応する画像の消去
 						Game_StageInit.fld[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
-						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
+						Game_StageInit.fldhit[Game_StageInit.fldsh[i,1]*Game_StageInit.fldw + j + Game_StageInit.fldsh[i,0]] = Game_StageInit.HOPEN;		// 背景の2次元配列を初期状態に
 						enpEB.EnemyBorn(-1, 79,
 						(j + Game_StageInit.fldsh[i,0])*16f + 8, Game_StageInit.fldsh[i,1]*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}
@@ -341,7 +341,7 @@ public class Game_FieldScrl : MonoBehaviour{
 					for(int j=0;  j<Game_StageInit.fldsh[i,2];  j++){		// 閉鎖セルの縦の数だけループ
 						mainBGP.SetChip(Game_StageInit.fldsh[i,0], -j+Game_StageInit.fldsh[i,1], 0, 1f, 1f, 1f);		// 対応する画像の消去
 						Game_StageInit.fld[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
-						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = 0;		// 背景の2次元配列を初期状態に
+						Game_StageInit.fldhit[(-j+Game_StageInit.fldsh[i,1])*Game_StageInit.fldw + Game_StageInit.fldsh[i,0]] = Game_StageInit.HOPEN;		// 背景の2次元配列を初期状態に
 						enpEB.EnemyBorn(-1, 79,
 						Game_StageInit.fldsh[i,0]*16f + 8, (-j+Game_StageInit.fldsh[i,1])*16f + 8, false, 0,0, null);		// 煙セルを出現させます
 					}

@@ -823,7 +823,7 @@ public class Game_MyCtrl : MonoBehaviour {
 					// 湖判定
 					if(myy - 17.0f <= Game_StageInit.lakeh * 16 && Game_StageInit.lakeh >= 0) {
 						mylake	= true;
-						if(Game_StageInit.laken == 1 && mymuts <= 0 && mymutd <= 0 && ! Game_WarpJudge.missf) {
+						if(Game_StageInit.laken == (int)E.laken.lake2 && mymuts <= 0 && mymutd <= 0 && ! Game_WarpJudge.missf) {
 							soundM.sePlay(15, 0.75f);
 							soundM.sePlay(20, 0.75f);
 							soundM.bgmStop();

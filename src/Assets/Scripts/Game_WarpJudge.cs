@@ -224,6 +224,6 @@ public class Game_WarpJudge : MonoBehaviour {
 	void SetShut(int x, int y, int chip) {
 		GetComponent<BGParent>().SetChip(x, y, chip, 1, 1, 1);
 		Game_StageInit.fld[y * Game_StageInit.fldw + x]		= chip;
-		Game_StageInit.fldhit[y * Game_StageInit.fldw + x]	= 1;
+		Game_StageInit.fldhit[y * Game_StageInit.fldw + x]	= Game_StageInit.HSOLID;
 	}
 }
